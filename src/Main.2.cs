@@ -417,7 +417,7 @@ namespace AutoFillApp
 			string script_name_aff = "【未命名】";
 			// The content is split on "\r\n", the same separator auto_save2cloud writes. listBox1
 			// is cleared even when load_script fails.
-			string[] arr_val_aff = MySqlHelper.get_script_content("AFF", script_name_aff).Split("\r\n");
+			string[] arr_val_aff = MySqlHelper.get_script_content("AFF", script_name_aff).Split(new string[] { "\r\n" }, StringSplitOptions.None);
 			listBox1.Items.Clear();
 			if (FormInfo.load_script(arr_val_aff, listBox1))
 			{
@@ -841,7 +841,7 @@ namespace AutoFillApp
 
 		private void button2_Click_1(object sender, System.EventArgs e)
 		{
-			System.Windows.MessageBox.Show(HttpHelper.GetHtml("http://www.vendor-site.example/index.php/Home/Index/conn_string.html"));
+			MessageBox.Show(HttpHelper.GetHtml("http://www.vendor-site.example/index.php/Home/Index/conn_string.html"));
 		}
 
 		private void picBg1_Click(object sender, System.EventArgs e)

@@ -184,7 +184,7 @@ namespace AutoFillApp
             MySqlHelper.set_user_script_log("cloud", script_name + ".AFF");
 
             // Only "\r\n" is treated as a line break. Text using bare "\n" stays on one line.
-            string[] barr = txt.Split("\r\n"); //将脚本文件分解为行
+            string[] barr = txt.Split(new string[] { "\r\n" }, StringSplitOptions.None); //将脚本文件分解为行
             if (FormInfo.load_script(barr, this.listBox1)) //若脚本验证成功
             {
                 // The name is stored only when validation succeeds.

@@ -621,7 +621,7 @@ namespace AutoFillApp
             {
                 return false;
             }
-            string[] lines = p_content.Split("\r\n");
+            string[] lines = p_content.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string bug_type = lines[0].Substring(lines[0].IndexOf(":") + 1);
             string bug_desc = "";
             for (int i = 1; i < lines.Length - 1; i++)

@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+namespace AutoFillApp
+{
+    public partial class Config : Form
+    {
+    }
+}

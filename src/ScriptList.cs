@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+namespace AutoFillApp
+{
+    public partial class ScriptList : Form
+    {
+        public ScriptList(Main main) { }
+    }
+}
