@@ -1,0 +1,20 @@
+#!/bin/bash
+# Starts the services the program calls (safe to run again): MariaDB with the database autofill
+# (loaded from db/autofill.sql when missing), the vendor web server stand-in on 127.0.0.1:80, the
+# SMTP sink on 127.0.0.1:25, and points the servers' host names at 127.0.0.1 in /etc/hosts.
+cd "$(dirname "$0")"
+up() { (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null; }
+wait_up() { for i in $(seq 50); do up $1 && return; sleep 0.2; done; echo "port $1 not up" >&2; }
+if ! up 3306; then
+  if ! service mariadb start >/dev/null 2>&1; then
+    mkdir -p /run/mysqld && chown mysql: /run/mysqld
+    setsid mysqld_safe >/dev/null 2>&1 < /dev/null &
+  fi
+  wait_up 3306
+fi
+mysql -e "USE autofill" 2>/dev/null || mysql < ../db/autofill.sql
+up 80 || { setsid /usr/bin/python3 http_stub.py >/dev/null 2>&1 < /dev/null & wait_up 80; }
+up 25 || { setsid /usr/bin/python3 smtp_sink.py >/dev/null 2>&1 < /dev/null & wait_up 25; }
+mkdir -p /tmp/autofill-mail
+grep -q "www.baidu.com" /etc/hosts ||
+  echo "127.0.0.1 www.autofill-service.example www.vendor-site.example www.baidu.com" >> /etc/hosts
