@@ -4,7 +4,7 @@
 # SMTP sink on 127.0.0.1:25, and points the servers' host names at 127.0.0.1 in /etc/hosts.
 cd "$(dirname "$0")"
 up() { (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null; }
-wait_up() { for i in $(seq 50); do up $1 && return; sleep 0.2; done; echo "port $1 not up" >&2; }
+wait_up() { for i in $(seq 100); do up $1 && return; sleep 0.2; done; echo "port $1 not up" >&2; }
 if ! up 3306; then
   if ! service mariadb start >/dev/null 2>&1; then
     mkdir -p /run/mysqld && chown mysql: /run/mysqld
