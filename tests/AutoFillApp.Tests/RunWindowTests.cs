@@ -107,12 +107,22 @@ namespace AutoFillApp.Tests
         }
 
         [Fact]
-        public void click_indicator_is_centred_and_closes_itself()
+        public void click_indicator_frames_the_point_lets_clicks_through_and_closes_itself()
         {
-            var mark = new ClickIndicator(new Point(300, 200));
+            using var target = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(200, 100), Size = new Size(300, 200) };
+            int doubles = 0;
+            target.MouseDoubleClick += (s, e) => ++doubles;
+            target.Show();
+            pump(() => false, 300);
+            var point = target.PointToScreen(new Point(100, 80));
+            var mark = new ClickIndicator(point);
             mark.Show();
-            Assert.Equal(new Point(300, 200), new Point(mark.Left + mark.Width / 2, mark.Top + mark.Height / 2));
             Assert.True(mark.TopMost);
+            Assert.Equal(point.X, mark.Left + mark.Width / 2);
+            Assert.True(mark.Top < point.Y - 5);
+            pump(() => false, 100);
+            xdotool("mousemove " + point.X + " " + point.Y + " click --repeat 2 --delay 80 1");
+            Assert.True(pump(() => doubles == 1, 1000));
             Assert.True(pump(() => mark.IsDisposed, 2000));
         }
 
