@@ -104,7 +104,7 @@ static KeyCode sym_kc(Display *d, KeySym sym)
 	int n, lo, hi;
 	if (kc) {
 		KeySym *m = XGetKeyboardMapping(d, kc, 1, &n);
-		int ok = m && m[0] == sym;
+		int ok = m && (m[0] == sym || (n > 1 && m[1] == sym && IsKeypadKey(sym)));
 		if (m) XFree(m);
 		if (ok) return kc;
 	}
@@ -135,27 +135,18 @@ API void keybd_event(unsigned char vk, unsigned char scan, unsigned flags, unsig
 	Display *d = dpy();
 	KeySym s = vk_sym(vk);
 	KeyCode kc;
-	if (!d || s == NoSymbol || !(kc = sym_kc(d, s))) return;
-	XTestFakeKeyEvent(d, kc, !(flags & 2), 0);
-	XSync(d, False);
-}
-
-API short GetKeyState(int vk)
-{
-	Display *d = dpy();
-	KeySym s = vk_sym(vk);
-	char keys[32];
-	unsigned mask = 0;
 	Window w;
 	int i;
-	short r = 0;
-	if (!d || s == NoSymbol) return 0;
-	KeyCode kc = sym_kc(d, s);
-	XQueryKeymap(d, keys);
-	if (kc && (keys[kc / 8] >> (kc % 8) & 1)) r |= (short)0x8000;
-	XQueryPointer(d, DefaultRootWindow(d), &w, &w, &i, &i, &i, &i, &mask);
-	if ((vk == 0x14 && mask & LockMask) || (vk == 0x90 && mask & Mod2Mask)) r |= 1;
-	return r;
+	unsigned m = Mod2Mask;
+	if (!d || s == NoSymbol || !(kc = sym_kc(d, s))) return;
+	/* Keypad digits need Num Lock in X; Windows types them either way. */
+	if (s >= XK_KP_0 && s <= XK_KP_9 && !(flags & 2))
+		XQueryPointer(d, DefaultRootWindow(d), &w, &w, &i, &i, &i, &i, &m);
+	KeyCode nl = m & Mod2Mask ? 0 : XKeysymToKeycode(d, XK_Num_Lock);
+	if (nl) { XTestFakeKeyEvent(d, nl, True, 0); XTestFakeKeyEvent(d, nl, False, 0); }
+	XTestFakeKeyEvent(d, kc, !(flags & 2), 0);
+	if (nl) { XTestFakeKeyEvent(d, nl, True, 0); XTestFakeKeyEvent(d, nl, False, 0); }
+	XSync(d, False);
 }
 
 /* ---------- mouse and screen ---------- */
