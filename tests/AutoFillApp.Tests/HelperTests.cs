@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.IO;
 using System.Text;
@@ -72,6 +73,22 @@ namespace AutoFillApp.Tests
             Encoding found = EncodingType.GetType(path);
             Assert.Equal(p_code_page, found.CodePage);
             Assert.Equal(new[] { new[] { "姓名", "电话" }, new[] { "张三", "1,2" } }, cells(new CsvStreamReader(path, found)[1, -1, 1, -1]));
+        }
+
+        // J2: the auth code mail reaches the SMTP stand-in (needs stubs/start.sh)
+        [Fact]
+        public void get_auth_code_proc_mails_the_code()
+        {
+            FormInfo.is_network = true;
+            string account = "m" + DateTime.Now.Ticks + "@test.example";
+            string[] before = Directory.GetFiles("/tmp/autofill-mail");
+            Assert.True(MySqlHelper.get_auth_code_proc(account));
+            string code = Convert.ToString(TestDb.scalar("SELECT auth_code FROM af_auth_code WHERE email=@p0", account));
+            string[] mails = Array.FindAll(Directory.GetFiles("/tmp/autofill-mail"), f => Array.IndexOf(before, f) < 0);
+            string mail = File.ReadAllText(Assert.Single(mails));
+            Assert.Contains("To: " + account, mail);
+            string body = Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\r\n\r\n") + 4).Trim()));
+            Assert.Contains(code, body);
         }
 
         [Fact]
