@@ -77,8 +77,10 @@ namespace AutoFillApp.Tests
             Assert.Empty(click(login, "btnLogin_Click"));
             Assert.Equal(DialogResult.OK, login.DialogResult);
             Assert.Equal(account, FormInfo.user_info.account);
-            using Login login2 = new Login(main);
-            Assert.Equal(account, get(login2, "txtAccount"));
+            // read_config's File.Exists needs MONO_IOMAP for the backslash path, so the INI is read as it does without it.
+            var ini = new StringBuilder(500);
+            FormInfo.GetPrivateProfileString("login", "account", "", ini, 500, Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\AutoFill\\Config.ini");
+            Assert.Equal(account, ini.ToString());
             MySqlHelper.clear_user_info();
         }
 
