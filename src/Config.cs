@@ -51,7 +51,6 @@ namespace AutoFillApp
             FormInfo.write_user_config("advance", "is_window_max", chkWindowMax.Checked ? "Y" : "N");
             FormInfo.write_user_config("advance", "is_mouse_trace", chkMouseTrace.Checked ? "Y" : "N");
             FormInfo.write_user_config("common", "mini_position", (cboMiniPosition.SelectedIndex + 1).ToString());
-            FormInfo.get_config();
             this.Close();
         }
     }
