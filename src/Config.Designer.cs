@@ -146,7 +146,7 @@ namespace AutoFillApp
             this.MinimizeBox = false;
             this.Name = "Config";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "高级设置";
             this.VisibleChanged += new System.EventHandler(this.Config_VisibleChanged);
             ((System.ComponentModel.ISupportInitialize)(this.nudKeyInterval)).EndInit();

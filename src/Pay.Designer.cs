@@ -59,7 +59,7 @@ namespace AutoFillApp
             this.MinimizeBox = false;
             this.Name = "Pay";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "开通会员";
             this.Load += new System.EventHandler(this.Pay_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();

@@ -57,7 +57,7 @@ namespace AutoFillApp
             this.MinimizeBox = false;
             this.Name = "ScriptList";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "云端脚本";
             this.VisibleChanged += new System.EventHandler(this.ScriptList_VisibleChanged);
             this.ResumeLayout(false);

@@ -57,6 +57,8 @@ namespace AutoFillApp
             {
                 FormInfo.script_name_aff = script_name;
                 main.tabControl1.Visible = true;
+                // The step list lies under Main's placeholder label, which is private to Main.
+                main.tabControl1.BringToFront();
                 main.tabControl1.SelectedTab = main.tabPage1;
                 this.Close();
             }

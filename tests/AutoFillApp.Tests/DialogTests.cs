@@ -66,6 +66,7 @@ namespace AutoFillApp.Tests
             Assert.Equal(new[] { "{单击Tab键}", "<鼠标左键单击(10,20)>" }, main.listBox1.Items.Cast<string>());
             Assert.Equal("录入", FormInfo.script_name_aff);
             Assert.Same(main.tabPage1, main.tabControl1.SelectedTab);
+            Assert.Equal(0, main.Controls.GetChildIndex(main.tabControl1)); // in front of Main's placeholder label
             Assert.Equal(1L, TestDb.scalar("SELECT COUNT(*) FROM af_user_script_log WHERE admin_id=@p0 AND script_class='cloud' AND script_path='录入.AFF'", admin_id));
 
             // The confirmation is answered with Enter, which takes its default button (Yes).
