@@ -241,7 +241,10 @@ namespace AutoFillApp.Tests
                 Assert.Empty(indicators);
 
                 main.GetType().GetField("_is_show_click", ANY).SetValue(main, true);
-                System.Threading.Tasks.Task.Run(() => call(main, "MouseHookOnMouseDown", null, click)).Wait();
+                // The hook calls on a thread of its own.
+                System.Threading.Thread hook = new System.Threading.Thread(() => call(main, "MouseHookOnMouseDown", null, click));
+                hook.Start();
+                hook.Join();
                 Application.DoEvents();
                 Assert.Single(indicators);
                 indicators[0].Close();
