@@ -106,7 +106,7 @@ namespace AutoFillApp
             // 
             // pnlHead
             // 
-            this.pnlHead.BackColor = System.Drawing.Color.Transparent;
+            this.pnlHead.BackColor = System.Drawing.Color.WhiteSmoke;
             this.pnlHead.Controls.Add(this.pnlUserInfo);
             this.pnlHead.Controls.Add(this.pnlSkin);
             this.pnlHead.Controls.Add(this.button7);
@@ -348,17 +348,19 @@ namespace AutoFillApp
             // 
             // lblTitle
             // 
-            this.lblTitle.BackColor = System.Drawing.Color.Transparent;
+            this.lblTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblTitle.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.lblTitle.Padding = new System.Windows.Forms.Padding(30, 0, 0, 0);
             this.lblTitle.Font = new System.Drawing.Font("SimSun", 10.5F, System.Drawing.FontStyle.Bold);
-            this.lblTitle.Location = new System.Drawing.Point(30, 1);
-            this.lblTitle.Size = new System.Drawing.Size(460, 32);
+            this.lblTitle.Location = new System.Drawing.Point(1, 1);
+            this.lblTitle.Size = new System.Drawing.Size(599, 32);
             this.lblTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblTitle.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblTitle_MouseDown);
             // 
             // llbVIP
             // 
             this.llbVIP.AutoSize = true;
-            this.llbVIP.BackColor = System.Drawing.Color.Transparent;
+            this.llbVIP.BackColor = System.Drawing.Color.WhiteSmoke;
             this.llbVIP.Location = new System.Drawing.Point(520, 11);
             this.llbVIP.Text = "开通会员";
             this.llbVIP.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
@@ -483,7 +485,7 @@ namespace AutoFillApp
             // 
             // lblStep
             // 
-            this.lblStep.BackColor = System.Drawing.Color.Transparent;
+            this.lblStep.BackColor = System.Drawing.Color.White;
             this.lblStep.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblStep.Location = new System.Drawing.Point(10, 136);
             this.lblStep.Size = new System.Drawing.Size(310, 405);
@@ -574,7 +576,7 @@ namespace AutoFillApp
             // 
             // lblData
             // 
-            this.lblData.BackColor = System.Drawing.Color.Transparent;
+            this.lblData.BackColor = System.Drawing.Color.White;
             this.lblData.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblData.Location = new System.Drawing.Point(335, 72);
             this.lblData.Size = new System.Drawing.Size(655, 504);
@@ -584,21 +586,17 @@ namespace AutoFillApp
             // rbtn1
             // 
             this.rbtn1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.rbtn1.BackColor = System.Drawing.Color.Transparent;
             this.rbtn1.Checked = true;
             this.rbtn1.Location = new System.Drawing.Point(335, 592);
             this.rbtn1.Size = new System.Drawing.Size(70, 20);
             this.rbtn1.Text = "当前行";
-            this.rbtn1.UseVisualStyleBackColor = false;
             // 
             // rbtn2
             // 
             this.rbtn2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.rbtn2.BackColor = System.Drawing.Color.Transparent;
             this.rbtn2.Location = new System.Drawing.Point(410, 592);
             this.rbtn2.Size = new System.Drawing.Size(125, 20);
             this.rbtn2.Text = "从当前行执行行数";
-            this.rbtn2.UseVisualStyleBackColor = false;
             // 
             // nudRowNum
             // 
@@ -612,20 +610,16 @@ namespace AutoFillApp
             // rbtn3
             // 
             this.rbtn3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.rbtn3.BackColor = System.Drawing.Color.Transparent;
             this.rbtn3.Location = new System.Drawing.Point(600, 592);
             this.rbtn3.Size = new System.Drawing.Size(70, 20);
             this.rbtn3.Text = "全部行";
-            this.rbtn3.UseVisualStyleBackColor = false;
             // 
             // rbtn4
             // 
             this.rbtn4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.rbtn4.BackColor = System.Drawing.Color.Transparent;
             this.rbtn4.Location = new System.Drawing.Point(672, 592);
             this.rbtn4.Size = new System.Drawing.Size(110, 20);
             this.rbtn4.Text = "无数据执行次数";
-            this.rbtn4.UseVisualStyleBackColor = false;
             this.rbtn4.Click += new System.EventHandler(this.rbtn4_Click);
             // 
             // nudRunNum
@@ -660,6 +654,8 @@ namespace AutoFillApp
             this.toolStripStatusLabel1,
             this.toolStripStatusLabel2,
             this.toolStripProgressBar1});
+            this.statusStrip1.BackColor = System.Drawing.Color.SlateGray;
+            this.statusStrip1.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
             this.statusStrip1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.statusStrip1.Location = new System.Drawing.Point(0, 628);
             this.statusStrip1.Size = new System.Drawing.Size(1000, 22);
@@ -687,8 +683,8 @@ namespace AutoFillApp
             this.Controls.Add(this.pnlHead);
             this.Controls.Add(this.txtEdit);
             this.Controls.Add(this.picMenu);
-            this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.llbVIP);
+            this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.button15);
             this.Controls.Add(this.btnLoadStep);
             this.Controls.Add(this.btnLoadTransfer);
