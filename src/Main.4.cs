@@ -99,6 +99,15 @@ namespace AutoFillApp
             this.lblStep.Visible = !has_step;
         }
 
+        /// <summary>
+        /// 脚本编辑器等窗体关闭、主窗体重新显示时，按交回的数据和脚本刷新
+        /// </summary>
+        private void Main_VisibleChanged(object sender, EventArgs e)
+        {
+            if (this.Visible)
+                this.set_clear_form();
+        }
+
         private void MouseHookOnMouseDown(object sender, MouseEventArgs e)
         {
             this.show_click_indicator(e.Location);

@@ -723,6 +723,7 @@ namespace AutoFillApp
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Main_FormClosed);
             this.Load += new System.EventHandler(this.Main_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.Main_Paint);
+            this.VisibleChanged += new System.EventHandler(this.Main_VisibleChanged);
             this.Leave += new System.EventHandler(this.Form1_Leave);
             this.pnlHead.ResumeLayout(false);
             this.contextMenuStrip3.ResumeLayout(false);
