@@ -100,12 +100,14 @@ namespace AutoFillApp
         }
 
         /// <summary>
-        /// 脚本编辑器等窗体关闭、主窗体重新显示时，按交回的数据和脚本刷新
+        /// 主窗体（重新）显示时按当前用户和交回的数据、脚本刷新；没有窗口管理器时不会触发Activated
         /// </summary>
         private void Main_VisibleChanged(object sender, EventArgs e)
         {
-            if (this.Visible)
-                this.set_clear_form();
+            if (!this.Visible)
+                return;
+            this.sign_vip_user(FormInfo.user_info.is_vip, FormInfo.user_info.vip_class);
+            this.set_clear_form();
         }
 
         private void MouseHookOnMouseDown(object sender, MouseEventArgs e)
