@@ -12,15 +12,23 @@ namespace AutoFillApp
 
         private void btnCode_Click(object sender, EventArgs e)
         {
+            send_auth_code(txtAccount.Text, false);
+        }
+
+        /// <summary>
+        /// 检查账号后发送邮件验证码（注册时账号须为新账号）
+        /// </summary>
+        public static void send_auth_code(string p_account, bool p_is_new)
+        {
             try
             {
                 string msg;
-                if (!MySqlHelper.check_account(txtAccount.Text, out msg, false))
+                if (!MySqlHelper.check_account(p_account, out msg, p_is_new))
                 {
                     FormInfo.open_message(msg, "info");
                     return;
                 }
-                if (MySqlHelper.get_auth_code_proc(txtAccount.Text.Trim()))
+                if (MySqlHelper.get_auth_code_proc(p_account.Trim()))
                 {
                     FormInfo.open_message("验证码已发送到邮箱，请查收", "info");
                 }

@@ -64,27 +64,7 @@ namespace AutoFillApp
 
         private void btnCode_Click(object sender, EventArgs e)
         {
-            try
-            {
-                string msg;
-                if (!MySqlHelper.check_account(txtRegAccount.Text, out msg, true))
-                {
-                    FormInfo.open_message(msg, "info");
-                    return;
-                }
-                if (MySqlHelper.get_auth_code_proc(txtRegAccount.Text.Trim()))
-                {
-                    FormInfo.open_message("验证码已发送到邮箱，请查收", "info");
-                }
-                else
-                {
-                    FormInfo.open_message("验证码发送失败，请稍后再试", "warn");
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.Instance.WriteException(ex);
-            }
+            FindPassword.send_auth_code(txtRegAccount.Text, true);
         }
 
         private void btnRegister_Click(object sender, EventArgs e)
