@@ -364,8 +364,6 @@ namespace AutoFillApp
             {
                 fmMouseShow.ShowDialog();
             }
-            // Mono leaves this form disabled when MouseShow disposes itself on Esc.
-            Enabled = true;
             Show();
             // Moved points of a transfer line's steps go back into the line.
             if (!is_step && listBox2.SelectedIndex >= 0)

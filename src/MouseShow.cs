@@ -178,10 +178,10 @@ namespace AutoFillApp
             //键入Esc键则退出
             if (e.KeyChar == 27)
             {
-                // The write-back must run before Dispose, while the labels still hold the dragged
-                // coordinates.
+                // The write-back must run before Close, while the labels still hold the dragged
+                // coordinates. Close ends ShowDialog and re-enables the caller, which disposes it.
                 update_step();
-                this.Dispose();
+                this.Close();
             }
         }
 
