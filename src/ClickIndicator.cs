@@ -6,47 +6,54 @@ using System.Windows.Forms;
 namespace AutoFillApp
 {
     /// <summary>
-    /// A small top-most red frame centred on a click point that closes itself after half a second.
-    /// The frame is four bars, this window being the top one, so the point itself stays open and
-    /// a second click there (a double click) still reaches the window below.
+    /// A small red top-most window that marks a point on the screen and never takes the focus
+    /// from the window being filled. WS_POPUP keeps it out of the window manager's hands, which
+    /// would otherwise give it a minimum size and the focus.
     /// </summary>
-    public class ClickIndicator : Form
+    public class MarkWindow : Form
+    {
+        public MarkWindow(Rectangle p_bounds)
+        {
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
+            this.TopMost = true;
+            this.BackColor = Color.Red;
+            this.MinimumSize = new Size(1, 1);
+            this.Bounds = p_bounds;
+        }
+
+        protected override bool ShowWithoutActivation => true;
+
+        protected override CreateParams CreateParams
+        {
+            get
+            {
+                CreateParams cp = base.CreateParams;
+                cp.Style |= unchecked((int)0x80000000);
+                return cp;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A red frame centred on a click point that closes itself after half a second. The frame is
+    /// four bars, this window being the top one, so the point itself stays open and a second
+    /// click there (a double click) still reaches the window below.
+    /// </summary>
+    public class ClickIndicator : MarkWindow
     {
         private const int SIZE = 21, BAR = 3;
         private Timer _timer = new Timer() { Interval = 500 };
         private List<Form> _bars = new List<Form>();
 
-        private class Bar : Form
+        public ClickIndicator(Point p_point) : base(new Rectangle(p_point.X - SIZE / 2, p_point.Y - SIZE / 2, SIZE, BAR))
         {
-            protected override bool ShowWithoutActivation => true;
-        }
-
-        public ClickIndicator(Point p_point)
-        {
-            int left = p_point.X - SIZE / 2, top = p_point.Y - SIZE / 2;
-            set_bar(this, new Rectangle(left, top, SIZE, BAR));
-            foreach (Rectangle rect in new Rectangle[] { new Rectangle(left, top + SIZE - BAR, SIZE, BAR), new Rectangle(left, top, BAR, SIZE), new Rectangle(left + SIZE - BAR, top, BAR, SIZE) })
-            {
-                Bar bar = new Bar();
-                set_bar(bar, rect);
-                this._bars.Add(bar);
-            }
+            this._bars.Add(new MarkWindow(new Rectangle(this.Left, this.Top + SIZE - BAR, SIZE, BAR)));
+            this._bars.Add(new MarkWindow(new Rectangle(this.Left, this.Top, BAR, SIZE)));
+            this._bars.Add(new MarkWindow(new Rectangle(this.Left + SIZE - BAR, this.Top, BAR, SIZE)));
             this._timer.Tick += new EventHandler(this.timer_Tick);
             this._timer.Start();
-        }
-
-        // The click's target window keeps the keyboard focus.
-        protected override bool ShowWithoutActivation => true;
-
-        private static void set_bar(Form p_bar, Rectangle p_rect)
-        {
-            p_bar.FormBorderStyle = FormBorderStyle.None;
-            p_bar.ShowInTaskbar = false;
-            p_bar.StartPosition = FormStartPosition.Manual;
-            p_bar.TopMost = true;
-            p_bar.BackColor = Color.Red;
-            p_bar.MinimumSize = new Size(1, 1);
-            p_bar.Bounds = p_rect;
         }
 
         protected override void OnVisibleChanged(EventArgs e)

@@ -23,13 +23,8 @@ namespace AutoFillApp
             InitializeComponent();
         }
 
-        // The run keeps the keyboard focus in the target window, so these windows never take it.
+        // The run keeps the keyboard focus in the target window.
         protected override bool ShowWithoutActivation => true;
-
-        private class TraceMark : Form
-        {
-            protected override bool ShowWithoutActivation => true;
-        }
 
         private void Mini_VisibleChanged(object sender, EventArgs e)
         {
@@ -71,17 +66,7 @@ namespace AutoFillApp
         /// </summary>
         public void create_label()
         {
-            TraceMark mark = new TraceMark()
-            {
-                FormBorderStyle = FormBorderStyle.None,
-                ShowInTaskbar = false,
-                StartPosition = FormStartPosition.Manual,
-                TopMost = true,
-                BackColor = Color.Red,
-                MinimumSize = new Size(1, 1),
-                Size = new Size(8, 8),
-                Location = this.mouse_pt
-            };
+            MarkWindow mark = new MarkWindow(new Rectangle(this.mouse_pt, new Size(8, 8)));
             mark.Show();
             this._labels.Add(mark);
         }
