@@ -31,20 +31,7 @@ namespace AutoFillApp.Tests
         // Runs the handler and returns the texts of the message boxes it opened (each is closed).
         private static List<string> click(Form p_form, string p_handler)
         {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                {
-                    texts.Add((string)f.GetType().GetField("msgbox_text", ANY).GetValue(f));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            p_form.GetType().GetMethod(p_handler, ANY).Invoke(p_form, new object[] { null, EventArgs.Empty });
-            timer.Dispose();
-            return texts;
+            return TestDb.messages(() => p_form.GetType().GetMethod(p_handler, ANY).Invoke(p_form, new object[] { null, EventArgs.Empty }));
         }
 
         private static string new_user(int p_status = 1, int p_login_num = 1)

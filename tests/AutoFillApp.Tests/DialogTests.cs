@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -69,12 +68,9 @@ namespace AutoFillApp.Tests
             Assert.Equal(0, main.Controls.GetChildIndex(main.tabControl1)); // in front of Main's placeholder label
             Assert.Equal(1L, TestDb.scalar("SELECT COUNT(*) FROM af_user_script_log WHERE admin_id=@p0 AND script_class='cloud' AND script_path='录入.AFF'", admin_id));
 
-            // The confirmation is answered with Enter, which takes its default button (Yes).
+            // The confirmation is answered Yes.
             list.SelectedItem = "录入";
-            using (new System.Threading.Timer(_ => Process.Start("xdotool", "key Return").WaitForExit(), null, 1500, 1000))
-            {
-                call(fm, "btnDelete_Click", null, EventArgs.Empty);
-            }
+            TestDb.messages(() => call(fm, "btnDelete_Click", null, EventArgs.Empty), DialogResult.Yes);
             Assert.Empty(list.Items);
             Assert.Equal(0, MySqlHelper.get_script_list("AFF").Rows.Count);
         }

@@ -40,37 +40,7 @@ namespace AutoFillApp.Tests
 
         static T field<T>(object p_obj, string p_name) => (T)p_obj.GetType().GetField(p_name, ANY).GetValue(p_obj);
 
-        /// <summary>
-        /// Runs p_action and closes every message box it opens; returns their texts.
-        /// </summary>
-        static List<string> messages(Action p_action)
-        {
-            List<string> texts = new List<string>();
-            Type box = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.GetType() == box)
-                    {
-                        texts.Add((string)box.GetField("msgbox_text", ANY).GetValue(form));
-                        form.Close();
-                        break;
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                p_action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            return texts;
-        }
+        static List<string> messages(Action p_action) => TestDb.messages(p_action);
 
         static void set_user(bool p_is_vip, int p_finish_count = 0)
         {

@@ -1,5 +1,9 @@
 using MySql.Data.MySqlClient;
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 
 namespace AutoFillApp.Tests
 {
@@ -36,6 +40,27 @@ namespace AutoFillApp.Tests
             using var conn = new MySqlConnection(conn_string);
             conn.Open();
             return command(conn, p_sql, p_values).ExecuteNonQuery();
+        }
+
+        /// <summary>
+        /// Runs p_action and answers every message box it opens with p_answer (Cancel closes it);
+        /// returns their texts.
+        /// </summary>
+        public static List<string> messages(Action p_action, DialogResult p_answer = DialogResult.Cancel)
+        {
+            var texts = new List<string>();
+            using var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    f.DialogResult = p_answer;
+                }
+            };
+            timer.Start();
+            p_action();
+            return texts;
         }
 
         static MySqlCommand command(MySqlConnection p_conn, string p_sql, object[] p_values)
