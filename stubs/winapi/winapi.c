@@ -579,7 +579,15 @@ static void *hook_loop(void *arg)
 			for (int k = 15; k >= 0; k--) if (p[k]) p[k](0, msg, (intptr_t)&st);
 		}
 		poll(&pf, 1, 100);
+		/* the last hook is gone: the thread ends, so it keeps no process alive */
+		int any = 0;
+		pthread_mutex_lock(&gmu);
+		for (int k = 0; k < 16; k++) any |= hooks[k] != NULL;
+		if (!any) hook_thread = 0;
+		pthread_mutex_unlock(&gmu);
+		if (!any) break;
 	}
+	XCloseDisplay(d);
 	return arg;
 }
 
