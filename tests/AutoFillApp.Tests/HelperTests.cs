@@ -84,9 +84,8 @@ namespace AutoFillApp.Tests
             string[] before = Directory.GetFiles("/tmp/autofill-mail");
             Assert.True(MySqlHelper.get_auth_code_proc(account));
             string code = Convert.ToString(TestDb.scalar("SELECT auth_code FROM af_auth_code WHERE email=@p0", account));
-            string[] mails = Array.FindAll(Directory.GetFiles("/tmp/autofill-mail"), f => Array.IndexOf(before, f) < 0);
+            string[] mails = Array.FindAll(Directory.GetFiles("/tmp/autofill-mail"), f => Array.IndexOf(before, f) < 0 && File.ReadAllText(f).Contains("To: " + account));
             string mail = File.ReadAllText(Assert.Single(mails));
-            Assert.Contains("To: " + account, mail);
             string body = Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\r\n\r\n") + 4).Trim()));
             Assert.Contains(code, body);
         }
