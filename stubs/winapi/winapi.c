@@ -420,7 +420,8 @@ static void *ev_loop(void *arg)
 		while (XPending(ed)) {
 			XNextEvent(ed, &e);
 			if (e.type == SelectionRequest) serve(&e.xselectionrequest);
-			else if (e.type == SelectionClear) { free(clip); clip = NULL; }
+			/* a clear queued by EmptyClipboard must not drop the text set after it */
+			else if (e.type == SelectionClear && XGetSelectionOwner(ed, e.xselectionclear.selection) != ewin) { free(clip); clip = NULL; }
 			else if (e.type == KeyPress) hotkey(&e.xkey);
 		}
 		pthread_mutex_unlock(&emu);
