@@ -209,6 +209,26 @@ static Window top_of(Display *d, Window w)
 	return w;
 }
 
+/* The application window a root child stands for: under a reparenting window manager (openbox)
+ * the root's children are frames and the client, the window with WM_STATE, sits inside. */
+static int has_state(Display *d, Window w)
+{
+	Atom t; int f; unsigned long n, l; unsigned char *p = NULL;
+	int ok = XGetWindowProperty(d, w, XInternAtom(d, "WM_STATE", False), 0, 1, False, AnyPropertyType, &t, &f, &n, &l, &p) == Success && t != None;
+	if (p) XFree(p);
+	return ok;
+}
+
+static Window client_of(Display *d, Window w)
+{
+	Window r, p, *c, res = 0;
+	unsigned n;
+	if (has_state(d, w) || !XQueryTree(d, w, &r, &p, &c, &n)) return w;
+	for (unsigned i = 0; i < n && !res; i++) { Window k = client_of(d, c[i]); if (has_state(d, k)) res = k; }
+	if (c) XFree(c);
+	return res ? res : w;
+}
+
 API int GetWindow(int hwnd, int cmd)
 {
 	Display *d = dpy();
@@ -228,7 +248,7 @@ API int GetWindow(int hwnd, int cmd)
 		if (c[i] == me) { res = cmd == 2 ? (i + 1 < n ? c[i + 1] : 0) : cmd == 3 && i ? c[i - 1] : 0; break; }
 	}
 	if (c) XFree(c);
-	return res;
+	return res ? client_of(d, res) : 0;
 }
 
 API int GetWindowLongA(int hwnd, int idx)
@@ -588,7 +608,7 @@ static void *hook_loop(void *arg)
 		pthread_mutex_unlock(&gmu);
 		if (!any) break;
 	}
-	XCloseDisplay(d);
+	close_dpy(d);
 	return arg;
 }
 
