@@ -161,18 +161,13 @@ class T { static void Main(string[] a) {
         /// <summary>Clicks Execute, runs p_during, waits for the end; returns the messages.</summary>
         static List<string> execute(Main p_main, Action p_during)
         {
-            var texts = new List<string>();
-            Type box = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
-            using var timer = new System.Windows.Forms.Timer { Interval = 200, Enabled = true };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                    if (form.GetType() == box) { texts.Add(field<string>(form, "msgbox_text")); form.Close(); break; }
-            };
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            call(p_main, "btnExcute_Click", p_main, EventArgs.Empty);
-            p_during();
-            pump(() => !field<Thread>(p_main, "thread1").IsAlive, 60000);
+            var texts = TestDb.messages(() =>
+            {
+                call(p_main, "btnExcute_Click", p_main, EventArgs.Empty);
+                p_during();
+                pump(() => !field<Thread>(p_main, "thread1").IsAlive, 60000);
+            });
             return texts;
         }
 
