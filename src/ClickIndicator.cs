@@ -25,14 +25,12 @@ namespace AutoFillApp
 
         protected override bool ShowWithoutActivation => true;
 
-        protected override CreateParams CreateParams
+        protected override CreateParams CreateParams => popup(base.CreateParams);
+
+        public static CreateParams popup(CreateParams p_cp)
         {
-            get
-            {
-                CreateParams cp = base.CreateParams;
-                cp.Style |= unchecked((int)0x80000000);
-                return cp;
-            }
+            p_cp.Style |= unchecked((int)0x80000000);
+            return p_cp;
         }
     }
 

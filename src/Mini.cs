@@ -23,8 +23,11 @@ namespace AutoFillApp
             InitializeComponent();
         }
 
-        // The run keeps the keyboard focus in the target window.
+        // The run keeps the keyboard focus in the target window. A window manager honours neither
+        // this nor TopMost on a second Show, so the mini is a WS_POPUP window like the marks.
         protected override bool ShowWithoutActivation => true;
+
+        protected override CreateParams CreateParams => MarkWindow.popup(base.CreateParams);
 
         private void Mini_VisibleChanged(object sender, EventArgs e)
         {
