@@ -15,6 +15,7 @@ namespace AutoFillApp
         {
             InitializeComponent();
             this.main = main;
+            main.button10.Click += new EventHandler(main_button10_Click);
             // get_key's names, less ".", "Num+" and "Num*" which analyse_step would misread.
             string[] keys = "A B C D E F G H I J K L M N O P Q R S T U V W X Y Z 0 1 2 3 4 5 6 7 8 9 F1 F2 F3 F4 F5 F6 F7 F8 F9 F10 F11 F12 Esc Tab Enter Space BackSpace Del Ins Home End PageUp PageDown Left Right Up Down Ctrl Shift Alt Win CapsLock PrintScreen Scroll NumLock Num0 Num1 Num2 Num3 Num4 Num5 Num6 Num7 Num8 Num9 Num- Num/ Num. NumEnter - = \\ [ ] ; ' , ? < > / `".Split(' ');
             cboKey1.Items.AddRange(keys);
@@ -330,6 +331,7 @@ namespace AutoFillApp
                 {
                     is_done = MySqlHelper.add_user_script(type, name, text);
                 }
+                main.show_script_list();
                 FormInfo.open_message(is_done ? "已保存到云端" : "保存到云端失败", is_done ? "info" : "error");
             }
             catch (Exception ex)
@@ -372,6 +374,7 @@ namespace AutoFillApp
                 string[] steps = new string[listBox3.Items.Count];
                 listBox3.Items.CopyTo(steps, 0);
                 listBox2.Items[listBox2.SelectedIndex] = line.Substring(0, line.IndexOf("^") + 1) + string.Join(" ", steps);
+                txtTransStep.Text = string.Join(" ", steps);
             }
         }
 
@@ -386,6 +389,16 @@ namespace AutoFillApp
                 tabControl1.SelectedTab = tabPage1;
                 groupBox7.Visible = true;
             }
+        }
+
+        //主界面“打开脚本编辑器”不以对话框打开编辑器，编辑器从主界面当前的步骤和转换脚本开始
+        private void main_button10_Click(object sender, EventArgs e)
+        {
+            listBox1.Items.Clear();
+            listBox1.Items.AddRange(main.listBox1.Items);
+            listBox2.Items.Clear();
+            listBox2.Items.AddRange(main.listBox2.Items);
+            listBox3.Items.Clear();
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
@@ -407,6 +420,7 @@ namespace AutoFillApp
             {
                 e.Cancel = true;
                 Hide();
+                main.button10.Visible = true;
             }
         }
     }

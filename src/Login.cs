@@ -38,6 +38,7 @@ namespace AutoFillApp
                 FormInfo.write_config("login", "account", account);
                 _main.set_user_info_panel();
                 _main.auto_load();
+                _main.set_user_form();
                 this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)

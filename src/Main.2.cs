@@ -905,8 +905,11 @@ namespace AutoFillApp
 		{
 			txtUserName.Location = lblUserName.Location;
 			txtUserName.Width = lblUserName.Width + 5;
-			txtUserName.Text = lblUserName.Text;
-			// This toggles the text box, and hiding it saves the name.
+			// The label's name goes into the box when it opens; hiding it saves the typed name.
+			if (!txtUserName.Visible)
+			{
+				txtUserName.Text = lblUserName.Text;
+			}
 			txtUserName.Visible = !txtUserName.Visible;
 			if (!txtUserName.Visible)
 			{

@@ -191,6 +191,7 @@ namespace AutoFillApp
                 FormInfo.script_name_aff = script_name;
                 FormInfo.open_message("已加载执行脚本" + script_name + ".AFF", "info");
             }
+            this.set_clear_form();
         }
         #endregion
 

@@ -63,20 +63,6 @@ namespace AutoFillApp
             Login login = new Login(this);
             login.ShowDialog();
             login.Dispose();
-            // 恢复用户保存的皮肤
-            string background = FormInfo.read_user_config("common", "background");
-            foreach (PictureBox pic in new PictureBox[] { this.picBg1, this.picBg2, this.picBg3, this.picBg4, this.picBg5, this.picBg6 })
-            {
-                if (pic.Tag.ToString() == background)
-                    this.set_bg(pic, pic == this.picBg6 ? Color.White : Color.Black);
-            }
-            // 只添加名称，不选中，避免触发加载
-            DataTable scripts = MySqlHelper.get_script_list("AFF");
-            if (scripts != null)
-            {
-                foreach (DataRow row in scripts.Rows)
-                    this.comboBox1.Items.Add(Convert.ToString(row["script_name"]));
-            }
             // 免费账号的执行次数上限，读不到时为0
             int.TryParse(MySqlHelper.get_setup("system", "execute_count_limit"), out this._execute_count_limit);
             FormInfo.RegisterHotKey(this.Handle, HOTKEYID_1, 0, Keys.F10);
@@ -84,6 +70,36 @@ namespace AutoFillApp
             this.timer1.Interval = FormInfo.alive_interval * 1000;
             this.timer1.Enabled = true;
             this.timer3.Enabled = true;
+        }
+
+        /// <summary>
+        /// 每次登录后（启动时和退出登录后）按当前用户恢复保存的皮肤，没有保存时为无背景，并刷新云端脚本列表
+        /// </summary>
+        public void set_user_form()
+        {
+            this.BackgroundImage = null;
+            this.statusStrip1.ForeColor = Color.Black;
+            string background = FormInfo.read_user_config("common", "background");
+            foreach (PictureBox pic in new PictureBox[] { this.picBg1, this.picBg2, this.picBg3, this.picBg4, this.picBg5, this.picBg6 })
+            {
+                if (pic.Tag.ToString() == background)
+                    this.set_bg(pic, pic == this.picBg6 ? Color.White : Color.Black);
+            }
+            this.show_script_list();
+        }
+
+        /// <summary>
+        /// 云端脚本列表：登录后、保存到云端后和删除后重新填写；只添加名称，不选中，避免触发加载
+        /// </summary>
+        public void show_script_list()
+        {
+            this.comboBox1.Items.Clear();
+            DataTable scripts = MySqlHelper.get_script_list("AFF");
+            if (scripts != null)
+            {
+                foreach (DataRow row in scripts.Rows)
+                    this.comboBox1.Items.Add(Convert.ToString(row["script_name"]));
+            }
         }
 
         /// <summary>
@@ -160,6 +176,7 @@ namespace AutoFillApp
         private void tsmiSaveCloud_Click(object sender, EventArgs e)
         {
             this.auto_save2cloud(this.listBox1, "AFF");
+            this.show_script_list();
         }
 
         private void tsmiLoadCloud_Click(object sender, EventArgs e)

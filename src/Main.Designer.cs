@@ -795,7 +795,7 @@ namespace AutoFillApp
         private System.Windows.Forms.Button btnLoadCloud;
         public System.Windows.Forms.ComboBox comboBox1;
         private System.Windows.Forms.Button button16;
-        private System.Windows.Forms.Button button10;
+        public System.Windows.Forms.Button button10;
         private System.Windows.Forms.Button btnUpdateStep;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Button btnChoose;

@@ -77,6 +77,7 @@ namespace AutoFillApp
                 if (MySqlHelper.delete_user_script("AFF", script_name))
                 {
                     listBox1.Items.Remove(script_name);
+                    main.show_script_list();
                 }
             }
         }

@@ -51,19 +51,22 @@ namespace AutoFillApp.Tests
             return Regex.Match(body, @"\d{6}").Value;
         }
 
-        // J1: the account signs in, Main gets the user, and the account is offered at the next start.
+        // J1: the account signs in, Main gets the user and its cloud scripts only, and the account is offered at the next start.
         [Fact]
         public void login_signs_in_and_remembers_the_account()
         {
             FormInfo.is_network = true;
             string account = new_user();
+            TestDb.exec("INSERT INTO af_user_script(script_type,script_name,script_content,admin_id,create_time,update_time) SELECT 'AFF','录入',NULL,id,0,0 FROM af_admin WHERE account=@p0", account);
             using Main main = new Main();
+            main.comboBox1.Items.Add("上一个账号的脚本");
             using Login login = new Login(main);
             set(login, "txtAccount", account);
             set(login, "txtPassword", "abc123");
             Assert.Empty(click(login, "btnLogin_Click"));
             Assert.Equal(DialogResult.OK, login.DialogResult);
             Assert.Equal(account, FormInfo.user_info.account);
+            Assert.Equal("录入", Assert.Single(main.comboBox1.Items));
             // read_config's File.Exists needs MONO_IOMAP for the backslash path, so the INI is read as it does without it.
             var ini = new StringBuilder(500);
             FormInfo.GetPrivateProfileString("login", "account", "", ini, 500, Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\AutoFill\\Config.ini");

@@ -68,10 +68,12 @@ namespace AutoFillApp.Tests
             Assert.Equal(0, main.Controls.GetChildIndex(main.tabControl1)); // in front of Main's placeholder label
             Assert.Equal(1L, TestDb.scalar("SELECT COUNT(*) FROM af_user_script_log WHERE admin_id=@p0 AND script_class='cloud' AND script_path='录入.AFF'", admin_id));
 
-            // The confirmation is answered Yes.
+            // The confirmation is answered Yes; Main's cloud script list drops it too.
+            main.comboBox1.Items.Add("录入");
             list.SelectedItem = "录入";
             TestDb.messages(() => call(fm, "btnDelete_Click", null, EventArgs.Empty), DialogResult.Yes);
             Assert.Empty(list.Items);
+            Assert.Empty(main.comboBox1.Items);
             Assert.Equal(0, MySqlHelper.get_script_list("AFF").Rows.Count);
         }
 

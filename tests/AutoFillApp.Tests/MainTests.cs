@@ -197,6 +197,33 @@ namespace AutoFillApp.Tests
             }
         }
 
+        // J9: 打开脚本编辑器 opens the editor on Main's steps; closing it hands the edits back and shows the button again.
+        [Fact]
+        public void editor_opened_without_a_dialog_edits_mains_steps_and_gives_the_button_back()
+        {
+            Main main = new_main();
+            main.fmKeyboard = new KeyBoard(main);
+            try
+            {
+                main.listBox1.Items.AddRange(new[] { "{单击Tab键}", "|暂停|" });
+                main.listBox2.Items.Add("男^{单击Down键}");
+                main.button10.PerformClick();
+                Assert.True(main.fmKeyboard.Visible && !main.button10.Visible);
+                Assert.Equal(main.listBox1.Items, main.fmKeyboard.listBox1.Items);
+                Assert.Equal(main.listBox2.Items, main.fmKeyboard.listBox2.Items);
+                main.fmKeyboard.listBox1.Items.RemoveAt(0);
+                FormInfo.user_path = Path.GetTempPath();
+                main.fmKeyboard.Close();
+                Assert.Equal("|暂停|", Assert.Single(main.listBox1.Items));
+                Assert.True(main.button10.Visible && !main.fmKeyboard.Visible);
+            }
+            finally
+            {
+                main.fmKeyboard.Dispose();
+                main.Dispose();
+            }
+        }
+
         [Fact]
         public void mouse_hook_clicks_show_an_indicator_only_while_a_run_shows_clicks()
         {
