@@ -373,8 +373,8 @@ namespace AutoFillApp
                 string line = listBox2.SelectedItem.ToString();
                 string[] steps = new string[listBox3.Items.Count];
                 listBox3.Items.CopyTo(steps, 0);
-                listBox2.Items[listBox2.SelectedIndex] = line.Substring(0, line.IndexOf("^") + 1) + string.Join(" ", steps);
                 txtTransStep.Text = string.Join(" ", steps);
+                listBox2.Items[listBox2.SelectedIndex] = line.Substring(0, line.IndexOf("^") + 1) + txtTransStep.Text;
             }
         }
 
