@@ -338,9 +338,23 @@ API int ShowWindow(int hwnd, int cmd)
 	if (cmd == 0) XUnmapWindow(d, hwnd);
 	else if (cmd == 2 || cmd == 6 || cmd == 7) XIconifyWindow(d, hwnd, DefaultScreen(d));
 	else {
+		/* SW_MAXIMIZE keeps the frame's place and the window's size in a property; SW_RESTORE gives them back. */
+		Atom keep = XInternAtom(d, "_AUTOFILL_RESTORE", False), t;
+		int f; unsigned long n = 0, l; unsigned char *p = NULL;
+		XGetWindowProperty(d, hwnd, keep, 0, 4, False, XA_CARDINAL, &t, &f, &n, &l, &p);
+		long *g = (long *)p;
 		XMapRaised(d, hwnd);
-		if (cmd == 3)
+		if (cmd == 3) {
+			XWindowAttributes o;
+			XGetWindowAttributes(d, top_of(d, hwnd), &o);
+			long k[4] = {o.x, o.y, a.width, a.height};
+			if (n != 4) XChangeProperty(d, hwnd, keep, XA_CARDINAL, 32, PropModeReplace, (unsigned char *)k, 4);
 			XMoveResizeWindow(d, hwnd, 0, 0, DisplayWidth(d, DefaultScreen(d)), DisplayHeight(d, DefaultScreen(d)));
+		} else if ((cmd == 1 || cmd == 9) && n == 4) {
+			XMoveResizeWindow(d, hwnd, g[0], g[1], g[2], g[3]);
+			XDeleteProperty(d, hwnd, keep);
+		}
+		if (p) XFree(p);
 	}
 	XSync(d, False);
 	return a.map_state == IsViewable;
@@ -353,7 +367,7 @@ API int SetForegroundWindow(int hwnd)
 	x_error = 0;
 	Window t = top_of(d, hwnd);
 	XRaiseWindow(d, t);
-	XSetInputFocus(d, t, RevertToParent, CurrentTime);
+	XSetInputFocus(d, client_of(d, t), RevertToParent, CurrentTime);
 	XSync(d, False);
 	return !x_error;
 }
