@@ -782,7 +782,7 @@ namespace AutoFillApp
             // Ping.Send blocks the calling thread until a reply or its timeout. is_network is
             // updated on every outcome, including exceptions, which are logged.
             string host = "www.baidu.com";
-            Ping ping = new Ping();
+            using Ping ping = new Ping();
             try
             {
                 if (ping.Send(host).Status == IPStatus.Success)
@@ -811,7 +811,8 @@ namespace AutoFillApp
         public static void set_border(Control p_control, int p_border, Color p_color)
         {
             Rectangle rect = new Rectangle(0, 0, p_control.Width, p_control.Height);
-            ControlPaint.DrawBorder(p_control.CreateGraphics(), rect, p_color, p_border, ButtonBorderStyle.Solid, p_color, p_border, ButtonBorderStyle.Solid, p_color, p_border, ButtonBorderStyle.Solid, p_color, p_border, ButtonBorderStyle.Solid);
+            using Graphics graphics = p_control.CreateGraphics();
+            ControlPaint.DrawBorder(graphics, rect, p_color, p_border, ButtonBorderStyle.Solid, p_color, p_border, ButtonBorderStyle.Solid, p_color, p_border, ButtonBorderStyle.Solid, p_color, p_border, ButtonBorderStyle.Solid);
         }
         /// <summary>
         /// Overload for drawing inside a Paint handler with the Graphics supplied there, so the
@@ -1038,7 +1039,9 @@ namespace AutoFillApp
         public static void capture_image(Point p_start_point, Size p_size, string p_file_path)
         {
             // 0x2C is the PrintScreen virtual key and 0x45 its scan code. Flag 1 marks an extended
-            // key and 3 adds key-up.
+            // key and 3 adds key-up. The clipboard is emptied first, so an earlier bitmap is never
+            // taken for the screenshot.
+            Clipboard.Clear();
             FormInfo.keybd_event(0x2C, 0x45, 1, 0);//模拟PrintScreen键
             FormInfo.keybd_event(0x2C, 0x45, 3, 0);
             // The clipboard is read right after the key events. If the bitmap is not there yet,
@@ -1046,9 +1049,9 @@ namespace AutoFillApp
             IDataObject iData = Clipboard.GetDataObject();
             if (iData.GetDataPresent(DataFormats.Bitmap))
             {
-                Bitmap t = iData.GetData(DataFormats.Bitmap) as Bitmap;
-                Bitmap b = new Bitmap(p_size.Width, p_size.Height, PixelFormat.Format24bppRgb);
-                Graphics g = System.Drawing.Graphics.FromImage(b);
+                using Bitmap t = iData.GetData(DataFormats.Bitmap) as Bitmap;
+                using Bitmap b = new Bitmap(p_size.Width, p_size.Height, PixelFormat.Format24bppRgb);
+                using Graphics g = System.Drawing.Graphics.FromImage(b);
                 Rectangle cropArea = new Rectangle(0, 0, p_size.Width, p_size.Height);
                 // The source rectangle starts at p_start_point in screen-image pixels and is
                 // copied to the origin of the new image, so p_size must fit inside the screen
@@ -1122,6 +1125,7 @@ namespace AutoFillApp
                 // Copy the data into the bitmap
                 System.Runtime.InteropServices.Marshal.Copy(line, 0, (IntPtr)((long)destData.Scan0 + destData.Stride * y), line.Length);
             }
+            outBitmap.UnlockBits(destData);
 
             return outBitmap;
         }
@@ -1270,12 +1274,11 @@ namespace AutoFillApp
         /// </summary>
         public static void clipboard_set_text(string text)
         {
-            // When another window holds the clipboard, this calls itself again at once until
+            // When another window holds the clipboard, this waits and tries again until
             // OpenClipboard succeeds.
-            if (!FormInfo.OpenClipboard(IntPtr.Zero))
+            while (!FormInfo.OpenClipboard(IntPtr.Zero))
             {
-                clipboard_set_text(text);
-                return;
+                System.Threading.Thread.Sleep(10);
             }
             // Emptying first drops every format already on the clipboard, so only the new text
             // remains.

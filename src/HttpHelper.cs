@@ -23,10 +23,10 @@ namespace AutoFillApp
             request.ContentType = "application/json; charset=UTF-8";
             // Only gzip replies are unpacked; other encodings come back as raw bytes.
             request.AutomaticDecompression = DecompressionMethods.GZip;
-            var httpWebResponse = (HttpWebResponse)request.GetResponse();
-            var stream = httpWebResponse.GetResponseStream();
+            using var httpWebResponse = (HttpWebResponse)request.GetResponse();
+            using var stream = httpWebResponse.GetResponseStream();
             // The reply is always read as UTF-8, whatever charset the server names.
-            var streamReader = new StreamReader(stream, Encoding.UTF8);
+            using var streamReader = new StreamReader(stream, Encoding.UTF8);
             var text = streamReader.ReadToEnd();
             streamReader.Close();
             stream.Close();
@@ -55,11 +55,11 @@ namespace AutoFillApp
             // ContentLength must be the UTF-8 byte count, not the character count: "a=é" is 3
             // characters but 4 bytes.
             request.ContentLength = buffer.Length;
-            var stream = request.GetRequestStream();
+            using var stream = request.GetRequestStream();
             stream.Write(buffer, 0, buffer.Length);
             // A non-success status throws WebException here, so no text is returned.
-            var httpWebResponse = (HttpWebResponse)request.GetResponse();
-            var streamReader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8);
+            using var httpWebResponse = (HttpWebResponse)request.GetResponse();
+            using var streamReader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8);
             var text = streamReader.ReadToEnd();
             streamReader.Close();
             stream.Close();

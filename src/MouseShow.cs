@@ -224,7 +224,7 @@ namespace AutoFillApp
                     int h = Math.Abs(y1 - y2);
                     Size s = new Size(w, h);
                     Point p = new Point(Math.Min(x1, x2), Math.Min(y1, y2));
-                    Pen pen = new Pen(Color.Red, 1)
+                    using Pen pen = new Pen(Color.Red, 1)
                     {
                         DashStyle = DashStyle.Dot
                     };
@@ -241,7 +241,7 @@ namespace AutoFillApp
                     int y2 = Convert.ToInt32(p2.Substring(p2.IndexOf(",") + 1));
                     Point p11 = new Point(x1, y1);
                     Point p22 = new Point(x2, y2);
-                    Pen pen = new Pen(Color.Red, 1)
+                    using Pen pen = new Pen(Color.Red, 1)
                     {
                         DashStyle = DashStyle.Dot
                     };
