@@ -219,7 +219,7 @@ namespace AutoFillApp
 						}
 						else
 						{
-							rowValue2 = rowValue2 + "\"" + str + "\",";
+							rowValue2 = rowValue2 + "\"" + str.Replace("\"", "\"\"") + "\",";
 						}
 					}
 					str = rowValue2.Substring(0, rowValue2.Length - 1);
@@ -270,7 +270,7 @@ namespace AutoFillApp
 								}
 								else
 								{
-									rowValue2 = rowValue2 + "\"" + str + "\",";
+									rowValue2 = rowValue2 + "\"" + str.Replace("\"", "\"\"") + "\",";
 								}
 							}
 							str = rowValue2.Substring(0, rowValue2.Length - 1);

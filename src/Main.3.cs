@@ -59,6 +59,7 @@ namespace AutoFillApp
                 this.listBox1.Height = this._listBox1_Height;
                 this.listBox2.Height = this._listBox2_Height;
                 this.listBox3.Height = this._listBox3_Height;
+                this.listBox3.Top = this._listBox3_Top;
                 this.dataGridView1.Height = this._dataGridView1_Height;
                 this.dataGridView1.Width = this._dataGridView1_Width;
                 this.btnUpdateStep.Top = this._btnUpdateStep_Top;

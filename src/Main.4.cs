@@ -22,7 +22,7 @@ namespace AutoFillApp
         private int _execute_count_limit;
         private const uint HOTKEYID_1 = 101;
         private const uint HOTKEYID_2 = 102;
-        private int _tw, _th, _listBox1_Height, _listBox2_Height, _listBox3_Height, _dataGridView1_Height, _dataGridView1_Width, _btnUpdateStep_Top, _button1_Top, _pnlHead_Left, _llbVIP_Left, _tab1_Height, _pnlHead_Height;
+        private int _tw, _th, _listBox1_Height, _listBox2_Height, _listBox3_Height, _listBox3_Top, _dataGridView1_Height, _dataGridView1_Width, _btnUpdateStep_Top, _button1_Top, _pnlHead_Left, _llbVIP_Left, _tab1_Height, _pnlHead_Height;
         public KeyBoard fmKeyboard;
         public Mini fmMini;
         public Config fmConfig;
@@ -47,6 +47,7 @@ namespace AutoFillApp
             this._listBox1_Height = this.listBox1.Height;
             this._listBox2_Height = this.listBox2.Height;
             this._listBox3_Height = this.listBox3.Height;
+            this._listBox3_Top = this.listBox3.Top;
             this._dataGridView1_Height = this.dataGridView1.Height;
             this._dataGridView1_Width = this.dataGridView1.Width;
             this._btnUpdateStep_Top = this.btnUpdateStep.Top;

@@ -208,6 +208,11 @@ namespace AutoFillApp
                     {
                         //允许更换时，允许此试登录
                         int login_id1 = allow_admin_login(admin_id);
+                        if (login_id1 == 0)
+                        {
+                            msg = "登录账号数已达上限";
+                            return false;
+                        }
                         set_user_info(admin_id, login_id1);
                         return true;
                     }
@@ -219,6 +224,11 @@ namespace AutoFillApp
                 }
                 //只允许1人登录，在此机子登录
                 int login_id2 = allow_admin_login(admin_id);
+                if (login_id2 == 0)
+                {
+                    msg = "登录账号数已达上限";
+                    return false;
+                }
                 set_user_info(admin_id, login_id2);
                 return true;
             }
@@ -586,13 +596,13 @@ namespace AutoFillApp
             else
             {
                 Regex regex = new Regex(@"
-                    (?=.*[0-9])                     #必须包含数字
+                    ^(?=.*[0-9])                    #必须包含数字
                     (?=.*[a-zA-Z])                  #必须包含小写或大写字母
-                    .{6,30}                         #至少6个字符，最多30个字符
+                    .{6,30}$                        #至少6个字符，最多30个字符
                     ", RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace);
                 if (!regex.IsMatch(password))
                 {
-                    msg = "密码必须包含数字、字母,并且至少6位长度！";
+                    msg = "密码必须包含数字、字母,并且长度为6至30位！";
                 }
             }
             return msg.Length == 0;

@@ -1,6 +1,9 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Text;
 using Xunit;
 
@@ -88,6 +91,17 @@ namespace AutoFillApp.Tests
             string mail = File.ReadAllText(Assert.Single(mails));
             string body = Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\r\n\r\n") + 4).Trim()));
             Assert.Contains(code, body);
+        }
+
+        [Fact]
+        public void process_bmp_gives_a_black_and_white_bitmap_whose_bits_can_be_read()
+        {
+            using Bitmap bmp = new Bitmap(10, 1);
+            bmp.SetPixel(1, 0, Color.White);
+            using Bitmap result = FormInfo.process_bmp(bmp);
+            BitmapData data = result.LockBits(new Rectangle(0, 0, 10, 1), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
+            Assert.Equal(0x40, Marshal.ReadByte(data.Scan0));
+            result.UnlockBits(data);
         }
 
         [Fact]

@@ -224,6 +224,26 @@ namespace AutoFillApp.Tests
             }
         }
 
+        // J23: maximize then restore, twice, gives the transfer step list its place back.
+        [Fact]
+        public void maximize_then_restore_gives_the_lists_their_places_back()
+        {
+            // Not shown: WindowState is then what btnMax sets, with no window manager to ask.
+            using Main main = new Main();
+            ListBox listBox3 = field<ListBox>(main, "listBox3");
+            (int top, int height) = (listBox3.Top, listBox3.Height);
+            // As Main_Load keeps them.
+            foreach (var (name, value) in new[] { ("_tw", main.Width), ("_th", main.Height), ("_listBox3_Top", top), ("_listBox3_Height", height) })
+                main.GetType().GetField(name, ANY).SetValue(main, value);
+            for (int i = 0; i < 2; i++)
+            {
+                call(main, "btnMax_Click", null, EventArgs.Empty);
+                Assert.True(listBox3.Top > top);
+                call(main, "btnMax_Click", null, EventArgs.Empty);
+                Assert.Equal((top, height), (listBox3.Top, listBox3.Height));
+            }
+        }
+
         [Fact]
         public void mouse_hook_clicks_show_an_indicator_only_while_a_run_shows_clicks()
         {

@@ -203,6 +203,32 @@ class T { static void Main(string[] a) {
             }
         }
 
+        // J14: a run started at a selected transfer step begins with the steps that step stands for.
+        [Fact]
+        public void run_from_a_selected_transfer_step_begins_with_its_steps()
+        {
+            string csv = Path.GetTempFileName(), output = Path.GetTempFileName();
+            File.WriteAllText(csv, "北京\r\n");
+            var target = start_target(output, "填单目标J14转换", out string[] points);
+            var pointer = Cursor.Position;
+            using var main = new_main(new[] { "{单击B键}", "[转换数据L1]" });
+            try
+            {
+                main.listBox2.Items.Add("北京^<鼠标左键单击(" + points[1] + ")> {单击A键} {单击Enter键}");
+                call(main, "csv_import", csv, false);
+                field<RadioButton>(main, "rbtn3").Checked = true;
+                choose_window("填单目标J14转换");
+                main.listBox1.SelectedIndex = 1;
+                Assert.Equal(new[] { "执行完成1行" }, execute(main, () => { }));
+                Assert.Equal(new[] { "|a|0" }, File.ReadAllLines(output));
+            }
+            finally
+            {
+                target.Kill();
+                FormInfo.SetCursorPos(pointer.X, pointer.Y);
+            }
+        }
+
         [Fact]
         public void f11_pauses_and_f10_stops_a_longer_run()
         {
