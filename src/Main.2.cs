@@ -841,7 +841,8 @@ namespace AutoFillApp
 
 		private void button2_Click_1(object sender, System.EventArgs e)
 		{
-			MessageBox.Show(HttpHelper.GetHtml("http://www.vendor-site.example/index.php/Home/Index/conn_string.html"));
+			// The reply holds the database password, so only whether it came is shown.
+			MessageBox.Show(HttpHelper.GetHtml("https://www.vendor-site.example/index.php/Home/Index/conn_string.html") != "" ? "服务器连接正常" : "服务器连接失败");
 		}
 
 		private void picBg1_Click(object sender, System.EventArgs e)

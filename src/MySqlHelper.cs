@@ -15,7 +15,7 @@ namespace AutoFillApp
             {
                     if (FormInfo.conn_string == "")
                     {
-                        FormInfo.conn_string = HttpHelper.GetHtml(@"http://www.autofill-service.example/index.php/Home/Index/conn_string.html");
+                        FormInfo.conn_string = HttpHelper.GetHtml(@"https://www.autofill-service.example/index.php/Home/Index/conn_string.html");
                     }
                 return FormInfo.conn_string;
             }

@@ -1,5 +1,9 @@
 # Stand-in for the vendor web server (www.autofill-service.example, www.vendor-site.example) on
-# 127.0.0.1:80: serves the local database's connection string at /index.php/Home/Index/conn_string.html.
+# 127.0.0.1:443 over HTTPS: serves the local database's connection string at
+# /index.php/Home/Index/conn_string.html. Its certificate and key are the two files named on the
+# command line (stubs/start.sh makes them and has the machine trust the certificate).
+import ssl
+import sys
 from http.server import BaseHTTPRequestHandler, HTTPServer
 
 CONN = b"server=127.0.0.1;port=3306;database=autofill;uid=autofill;pwd=autofill;charset=utf8mb4;SslMode=None"
@@ -20,4 +24,8 @@ class Handler(BaseHTTPRequestHandler):
         pass
 
 
-HTTPServer(("127.0.0.1", 80), Handler).serve_forever()
+server = HTTPServer(("127.0.0.1", 443), Handler)
+context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+context.load_cert_chain(sys.argv[1], sys.argv[2])
+server.socket = context.wrap_socket(server.socket, server_side=True)
+server.serve_forever()
