@@ -277,7 +277,7 @@ namespace AutoFillApp
 
             //更新登录时间和次数
             sql = "UPDATE af_admin SET login_time=UNIX_TIMESTAMP(),login_count=IFNULL(login_count,0)+1,sys_version=@para2 WHERE id=@para1";
-            MySqlParameter[] par = new MySqlParameter[] { new MySqlParameter("@para1", p_admin_id), new MySqlParameter("@para2", 3.08) };
+            MySqlParameter[] par = new MySqlParameter[] { new MySqlParameter("@para1", p_admin_id), new MySqlParameter("@para2", FormInfo.VERSION) };
             Convert.ToInt32(mysql_execute(sql, par));
         }
 
@@ -354,7 +354,7 @@ namespace AutoFillApp
             parameters[3].Direction = ParameterDirection.Input;
             parameters[3].Value = p_name;
             parameters[4].Direction = ParameterDirection.Input;
-            parameters[4].Value = 300;
+            parameters[4].Value = FormInfo.COUNTDOWN_NUM;
             parameters[5].Direction = ParameterDirection.Output;
             mysql_executeproc(procudureName, parameters);
             return Convert.ToInt32(parameters[5].Value);
@@ -398,7 +398,7 @@ namespace AutoFillApp
             parameters[2].Direction = ParameterDirection.Input;
             parameters[2].Value = p_password;
             parameters[3].Direction = ParameterDirection.Input;
-            parameters[3].Value = 300;
+            parameters[3].Value = FormInfo.COUNTDOWN_NUM;
             parameters[4].Direction = ParameterDirection.Output;
             mysql_executeproc(procudureName, parameters);
             return Convert.ToInt32(parameters[4].Value);
