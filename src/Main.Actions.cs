@@ -11,7 +11,7 @@ namespace AutoFillApp
 {
 	public partial class Main : System.Windows.Forms.Form
 	{
-		private void button14_Click(object sender, System.EventArgs e)
+		private void btnImport1_Click(object sender, System.EventArgs e)
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			openFileDialog.Filter = "Excel文件(*.xls,*.xlsx)|*.xls;*.xlsx";
@@ -32,14 +32,14 @@ namespace AutoFillApp
 			lblData.Visible = false;
 		}
 
-		private void Form1_Leave(object sender, System.EventArgs e)
+		private void Main_Leave(object sender, System.EventArgs e)
 		{
 			// Both hotkeys registered for this window are released when the form loses focus.
 			FormInfo.UnregisterHotKey(base.Handle, HOTKEYID_1);
 			FormInfo.UnregisterHotKey(base.Handle, HOTKEYID_2);
 		}
 
-		private void button15_Click_1(object sender, System.EventArgs e)
+		private void button15_Click(object sender, System.EventArgs e)
 		{
 			btnLoadStep.Visible = !btnLoadStep.Visible;
 			// The transfer button follows the step button's visibility only when transfers are
@@ -60,7 +60,7 @@ namespace AutoFillApp
 			btnConfig.Visible = !btnConfig.Visible;
 		}
 
-		private void btnSaveStep_Click(object sender, System.EventArgs e)
+		private void btnUpdateStep_Click(object sender, System.EventArgs e)
 		{
 			if (listBox1.Items.Count == 0)
 			{
@@ -137,7 +137,7 @@ namespace AutoFillApp
 			return true;
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void btnConfig_Click(object sender, System.EventArgs e)
 		{
 			(sender as Button).Visible = false;
 			fmConfig.ShowDialog();
@@ -461,7 +461,7 @@ namespace AutoFillApp
 			}
 		}
 
-		private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
+		private void txtEdit_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			DataGridView gridView = dataGridView1;
 			TextBox text = sender as TextBox;
@@ -478,12 +478,12 @@ namespace AutoFillApp
 			txtEdit.Visible = false;
 		}
 
-		private void textBox1_Leave(object sender, System.EventArgs e)
+		private void txtEdit_Leave(object sender, System.EventArgs e)
 		{
 			txtEdit.Visible = false;
 		}
 
-		private void dataGridView1_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
+		private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
 			// Column 0 is excluded from editing; do_execute reads it as the per-row "OK" status.
 			if (e.RowIndex >= 0 && e.ColumnIndex >= 1)
@@ -518,7 +518,7 @@ namespace AutoFillApp
 			FormInfo.set_border(this, e.Graphics, 1, Color.Olive);
 		}
 
-		private void label1_MouseHover(object sender, System.EventArgs e)
+		private void btnUserInfo_MouseHover(object sender, System.EventArgs e)
 		{
 			pnlUserInfo.Visible = true;
 		}
@@ -539,7 +539,7 @@ namespace AutoFillApp
 		{
 		}
 
-		private void linkLabel3_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		private void llbLogout_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			pnlUserInfo.Visible = false;
 			pnlHead.Height = _pnlHead_Height;
@@ -556,7 +556,7 @@ namespace AutoFillApp
 			FormInfo.timer_pause = false;
 		}
 
-		private void button9_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void btnUserInfo_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			pnlUserInfo.Visible = !pnlUserInfo.Visible;
 		}
@@ -754,7 +754,7 @@ namespace AutoFillApp
 			}
 		}
 
-		private void linkLabel1_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		private void llbVIP_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			fmPay = new Pay();
 			fmPay.ShowDialog();
@@ -839,7 +839,7 @@ namespace AutoFillApp
 			statusStrip1.ForeColor = p_status_color;
 		}
 
-		private void button2_Click_1(object sender, System.EventArgs e)
+		private void tsmiConn_Click(object sender, System.EventArgs e)
 		{
 			// The reply holds the database password, so only whether it came is shown.
 			MessageBox.Show(HttpHelper.GetHtml("https://www.vendor-site.example/index.php/Home/Index/conn_string.html") != "" ? "服务器连接正常" : "服务器连接失败");
@@ -865,7 +865,7 @@ namespace AutoFillApp
 			set_bg(sender as PictureBox, p_config: true, Color.Black);
 		}
 
-		private void button8_Click(object sender, System.EventArgs e)
+		private void tsmiSuggestion_Click(object sender, System.EventArgs e)
 		{
 			open_suggestion();
 		}
@@ -877,7 +877,7 @@ namespace AutoFillApp
 			fmSuggestion.Dispose();
 		}
 
-		private void button9_Click_1(object sender, System.EventArgs e)
+		private void llbPassword_LinkClicked(object sender, System.EventArgs e)
 		{
 			fmFind = new FindPassword();
 			fmFind.pictureBox1.Visible = false;
@@ -902,7 +902,7 @@ namespace AutoFillApp
 			set_bg(sender as PictureBox, p_config: true, Color.White);
 		}
 
-		private void button10_Click_1(object sender, System.EventArgs e)
+		private void llbName_LinkClicked(object sender, System.EventArgs e)
 		{
 			txtUserName.Location = lblUserName.Location;
 			txtUserName.Width = lblUserName.Width + 5;

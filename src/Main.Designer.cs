@@ -142,9 +142,9 @@ namespace AutoFillApp
             this.btnUserInfo.Location = new System.Drawing.Point(242, 4);
             this.btnUserInfo.Size = new System.Drawing.Size(50, 24);
             this.btnUserInfo.Text = "用户";
-            this.btnUserInfo.Click += new System.EventHandler(this.button9_Click);
-            this.btnUserInfo.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button9_MouseClick);
-            this.btnUserInfo.MouseHover += new System.EventHandler(this.label1_MouseHover);
+            this.btnUserInfo.Click += new System.EventHandler(this.btnUserInfo_Click);
+            this.btnUserInfo.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnUserInfo_MouseDown);
+            this.btnUserInfo.MouseHover += new System.EventHandler(this.btnUserInfo_MouseHover);
             // 
             // button6
             // 
@@ -240,28 +240,28 @@ namespace AutoFillApp
             this.llbName.AutoSize = true;
             this.llbName.Location = new System.Drawing.Point(310, 14);
             this.llbName.Text = "修改昵称";
-            this.llbName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.button10_Click_1);
+            this.llbName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llbName_LinkClicked);
             // 
             // llbPassword
             // 
             this.llbPassword.AutoSize = true;
             this.llbPassword.Location = new System.Drawing.Point(310, 40);
             this.llbPassword.Text = "修改密码";
-            this.llbPassword.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.button9_Click_1);
+            this.llbPassword.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llbPassword_LinkClicked);
             // 
             // llbUserCenter
             // 
             this.llbUserCenter.AutoSize = true;
             this.llbUserCenter.Location = new System.Drawing.Point(310, 66);
             this.llbUserCenter.Text = "用户中心";
-            this.llbUserCenter.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked_1);
+            this.llbUserCenter.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llbUserCenter_LinkClicked);
             // 
             // llbLogout
             // 
             this.llbLogout.AutoSize = true;
             this.llbLogout.Location = new System.Drawing.Point(310, 118);
             this.llbLogout.Text = "退出登录";
-            this.llbLogout.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel3_LinkClicked);
+            this.llbLogout.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llbLogout_LinkClicked);
             // 
             // pnlSkin
             // 
@@ -363,7 +363,7 @@ namespace AutoFillApp
             this.llbVIP.BackColor = System.Drawing.Color.WhiteSmoke;
             this.llbVIP.Location = new System.Drawing.Point(520, 11);
             this.llbVIP.Text = "开通会员";
-            this.llbVIP.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.llbVIP.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llbVIP_LinkClicked);
             // 
             // contextMenuStrip3
             // 
@@ -383,16 +383,16 @@ namespace AutoFillApp
             this.tsmiHelp.Text = "帮助";
             this.tsmiHelp.Click += new System.EventHandler(this.tsmiHelp_Click);
             this.tsmiSuggestion.Text = "意见建议";
-            this.tsmiSuggestion.Click += new System.EventHandler(this.button8_Click);
+            this.tsmiSuggestion.Click += new System.EventHandler(this.tsmiSuggestion_Click);
             this.tsmiConn.Text = "测试服务器连接";
-            this.tsmiConn.Click += new System.EventHandler(this.button2_Click_1);
+            this.tsmiConn.Click += new System.EventHandler(this.tsmiConn_Click);
             // 
             // button15
             // 
             this.button15.Location = new System.Drawing.Point(10, 40);
             this.button15.Size = new System.Drawing.Size(90, 26);
             this.button15.Text = "本地脚本";
-            this.button15.Click += new System.EventHandler(this.button15_Click_1);
+            this.button15.Click += new System.EventHandler(this.button15_Click);
             // 
             // btnLoadStep
             // 
@@ -497,7 +497,7 @@ namespace AutoFillApp
             this.btnUpdateStep.Location = new System.Drawing.Point(10, 586);
             this.btnUpdateStep.Size = new System.Drawing.Size(150, 30);
             this.btnUpdateStep.Text = "编辑脚本";
-            this.btnUpdateStep.Click += new System.EventHandler(this.btnSaveStep_Click);
+            this.btnUpdateStep.Click += new System.EventHandler(this.btnUpdateStep_Click);
             // 
             // button1
             // 
@@ -526,7 +526,7 @@ namespace AutoFillApp
             this.btnImport1.Location = new System.Drawing.Point(525, 40);
             this.btnImport1.Size = new System.Drawing.Size(90, 26);
             this.btnImport1.Text = "导入Excel";
-            this.btnImport1.Click += new System.EventHandler(this.button14_Click);
+            this.btnImport1.Click += new System.EventHandler(this.btnImport1_Click);
             // 
             // btnChoose
             // 
@@ -550,7 +550,7 @@ namespace AutoFillApp
             this.btnConfig.Size = new System.Drawing.Size(90, 26);
             this.btnConfig.Text = "高级设置";
             this.btnConfig.Visible = false;
-            this.btnConfig.Click += new System.EventHandler(this.button2_Click);
+            this.btnConfig.Click += new System.EventHandler(this.btnConfig_Click);
             // 
             // dataGridView1
             // 
@@ -561,7 +561,7 @@ namespace AutoFillApp
             this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.Size = new System.Drawing.Size(655, 504);
             this.dataGridView1.Visible = false;
-            this.dataGridView1.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellContentDoubleClick);
+            this.dataGridView1.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
             this.dataGridView1.Scroll += new System.Windows.Forms.ScrollEventHandler(this.dataGridView1_Scroll);
             this.dataGridView1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridView1_MouseClick);
             // 
@@ -571,8 +571,8 @@ namespace AutoFillApp
             this.txtEdit.Multiline = true;
             this.txtEdit.Size = new System.Drawing.Size(200, 60);
             this.txtEdit.Visible = false;
-            this.txtEdit.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox1_KeyPress);
-            this.txtEdit.Leave += new System.EventHandler(this.textBox1_Leave);
+            this.txtEdit.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtEdit_KeyPress);
+            this.txtEdit.Leave += new System.EventHandler(this.txtEdit_Leave);
             // 
             // lblData
             // 
@@ -724,7 +724,7 @@ namespace AutoFillApp
             this.Load += new System.EventHandler(this.Main_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.Main_Paint);
             this.VisibleChanged += new System.EventHandler(this.Main_VisibleChanged);
-            this.Leave += new System.EventHandler(this.Form1_Leave);
+            this.Leave += new System.EventHandler(this.Main_Leave);
             this.pnlHead.ResumeLayout(false);
             this.contextMenuStrip3.ResumeLayout(false);
             this.pnlUserInfo.ResumeLayout(false);

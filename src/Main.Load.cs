@@ -161,7 +161,7 @@ namespace AutoFillApp
                 return;
             FormInfo.timer_pause = true;
             FormInfo.open_message("您的账号已在其他电脑登录，请重新登录", "warn");
-            this.linkLabel3_LinkClicked(this, null);
+            this.llbLogout_LinkClicked(this, null);
         }
 
         private void tsmiExport_Click(object sender, EventArgs e)

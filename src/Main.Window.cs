@@ -137,7 +137,7 @@ namespace AutoFillApp
 
         #region 购买、更新、评分及重启
 
-        private void linkLabel1_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e)
+        private void llbUserCenter_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             get_user_url();
         }
