@@ -16,8 +16,7 @@ namespace AutoFillApp
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			openFileDialog.Filter = "Excel文件(*.xls,*.xlsx)|*.xls;*.xlsx";
 			openFileDialog.Multiselect = false;
-			OpenFileDialog openFileDialog2 = openFileDialog;
-			if (openFileDialog2.ShowDialog() == DialogResult.Cancel)
+			if (openFileDialog.ShowDialog() == DialogResult.Cancel)
 			{
 				return;
 			}
@@ -27,7 +26,7 @@ namespace AutoFillApp
 				first_line_is_title = true;
 			}
 			btnImport1.Enabled = false;
-			excel_import(openFileDialog2.FileName, first_line_is_title);
+			excel_import(openFileDialog.FileName, first_line_is_title);
 			dataGridView1.Visible = true;
 			lblData.Visible = false;
 		}
@@ -97,10 +96,9 @@ namespace AutoFillApp
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
-			ListBox listbox = new ListBox();
 			// The step list checked depends on the active tab: listBox1 for tabPage1, listBox3
 			// otherwise.
-			listbox = ((tabControl1.SelectedTab == tabPage1) ? listBox1 : listBox3);
+			ListBox listbox = tabControl1.SelectedTab == tabPage1 ? listBox1 : listBox3;
 			if (check_mouse_list(listbox))
 			{
 				base.Hide();
@@ -118,18 +116,18 @@ namespace AutoFillApp
 				FormInfo.open_message("步骤为空", "info");
 				return false;
 			}
-			int cnum2 = 0;
+			int mouse_steps = 0;
 			foreach (string item in p_listbox.Items)
 			{
 				// A step counts as a mouse action only when '<' sits in its first five characters.
 				// Example: index 4 counts, index 5 does not.
-				int num = item.IndexOf('<');
-				if (num >= 0 && num < 5)
+				int index = item.IndexOf('<');
+				if (index >= 0 && index < 5)
 				{
-					cnum2++;
+					mouse_steps++;
 				}
 			}
-			if (cnum2 == 0)
+			if (mouse_steps == 0)
 			{
 				FormInfo.open_message("没有检查到鼠标动作", "info");
 				return false;
@@ -153,8 +151,7 @@ namespace AutoFillApp
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			openFileDialog.Filter = "CSV文件（*.csv）|*.csv";
 			openFileDialog.Multiselect = false;
-			OpenFileDialog openFileDialog2 = openFileDialog;
-			if (openFileDialog2.ShowDialog() == DialogResult.Cancel)
+			if (openFileDialog.ShowDialog() == DialogResult.Cancel)
 			{
 				return;
 			}
@@ -163,7 +160,7 @@ namespace AutoFillApp
 			{
 				first_line_is_title = true;
 			}
-			csv_import(openFileDialog2.FileName, first_line_is_title);
+			csv_import(openFileDialog.FileName, first_line_is_title);
 			(sender as Button).Visible = false;
 			dataGridView1.Visible = true;
 			lblData.Visible = false;
@@ -184,12 +181,11 @@ namespace AutoFillApp
 				sfd.FilterIndex = 0;
 				sfd.RestoreDirectory = true;
 				sfd.Title = "保存填单脚本";
-				SaveFileDialog dialog = sfd;
-				if (dialog.ShowDialog() == DialogResult.Cancel)
+				if (sfd.ShowDialog() == DialogResult.Cancel)
 				{
 					return;
 				}
-				Stream stream = dialog.OpenFile();
+				Stream stream = sfd.OpenFile();
 				// This makes legacy code pages available on .NET 5 and may be called again on
 				// later exports.
 				Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
@@ -354,18 +350,18 @@ namespace AutoFillApp
 				string path = FormInfo.user_path + "todo.auto";
 				if (File.Exists(path))
 				{
-					// Column names come from the first row of table2, and data rows come from
+					// Column names come from the first row of title_table, and data rows come from
 					// table. The file is the quoted CSV written by auto_save.
 					CsvStreamReader reader = new CsvStreamReader(path, EncodingType.GetType(path));
 					DataTable table = reader[2, -1, 1, -1];
-					DataTable table2 = reader[1, 1, 1, -1];
+					DataTable title_table = reader[1, 1, 1, -1];
 					if (table.Rows.Count > 0)
 					{
-						int colnum2 = table2.Columns.Count;
-						sign_column(dataGridView1, colnum2);
-						for (int k = 0; k < colnum2; k++)
+						int col_count = title_table.Columns.Count;
+						sign_column(dataGridView1, col_count);
+						for (int k = 0; k < col_count; k++)
 						{
-							dataGridView1.Columns[k].Name = Convert.ToString(table2.Rows[0][k]);
+							dataGridView1.Columns[k].Name = Convert.ToString(title_table.Rows[0][k]);
 						}
 						int i = 0;
 						for (int j = 0; j < table.Rows.Count; j++)
@@ -463,12 +459,11 @@ namespace AutoFillApp
 
 		private void txtEdit_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			DataGridView gridView = dataGridView1;
 			TextBox text = sender as TextBox;
 			// Enter commits only non-empty text; with empty text the box stays open.
 			if (e.KeyChar == '\r' && !string.IsNullOrEmpty(text.Text))
 			{
-				gridView.CurrentCell.Value = text.Text;
+				dataGridView1.CurrentCell.Value = text.Text;
 				text.Visible = false;
 			}
 		}
@@ -488,16 +483,15 @@ namespace AutoFillApp
 			// Column 0 is excluded from editing; do_execute reads it as the per-row "OK" status.
 			if (e.RowIndex >= 0 && e.ColumnIndex >= 1)
 			{
-				DataGridView gridView = dataGridView1;
 				txtEdit.Visible = true;
 				txtEdit.Focus();
 				txtEdit.Text = Convert.ToString( dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
 				// The edit box sits over the cell, offset by the grid's own position, and is three
 				// times the cell's width and height.
-				txtEdit.Left = gridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Left + gridView.Left;
-				txtEdit.Top = gridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Top + gridView.Top;
-				txtEdit.Width = gridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Width * 3;
-				txtEdit.Height = gridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Height * 3;
+				txtEdit.Left = dataGridView1.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Left + dataGridView1.Left;
+				txtEdit.Top = dataGridView1.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Top + dataGridView1.Top;
+				txtEdit.Width = dataGridView1.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Width * 3;
+				txtEdit.Height = dataGridView1.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, cutOverflow: false).Height * 3;
 			}
 		}
 
@@ -645,7 +639,7 @@ namespace AutoFillApp
 				datatable.Columns.Clear();
 				for (int j = 0; j < dataGridView1.ColumnCount; j++)
 				{
-					DataColumn column = new DataColumn(dataGridView1.Columns[j].Name.ToString());
+					DataColumn column = new DataColumn(dataGridView1.Columns[j].Name);
 					datatable.Columns.Add(column);
 				}
 				int actual_count = 0;
@@ -684,16 +678,16 @@ namespace AutoFillApp
 				// The steps are copied into a plain list here, on the UI thread, before the worker
 				// starts.
 				list_step = new List<string>();
-				foreach (string item2 in listBox1.Items)
+				foreach (string item in listBox1.Items)
 				{
-					list_step.Add(item2);
+					list_step.Add(item);
 				}
 				_exists_transfer = false;
 				// A step containing "[转换" marks a transfer step; the run then requires the
 				// transfer script in listBox2.
-				foreach (string item3 in listBox1.Items)
+				foreach (string item in listBox1.Items)
 				{
-					if (item3.IndexOf("[转换") >= 0)
+					if (item.IndexOf("[转换") >= 0)
 					{
 						_exists_transfer = true;
 						break;
@@ -707,17 +701,17 @@ namespace AutoFillApp
 						return false;
 					}
 					list_transfer = new List<string>();
-					foreach (string item4 in listBox2.Items)
+					foreach (string item in listBox2.Items)
 					{
-						list_transfer.Add(item4);
+						list_transfer.Add(item);
 					}
 				}
 			}
 			else
 			{
-				foreach (string item5 in listBox1.Items)
+				foreach (string item in listBox1.Items)
 				{
-					if (item5.IndexOf("[") >= 0)
+					if (item.IndexOf("[") >= 0)
 					{
 						FormInfo.open_message("脚本中有数据行，不能无数据运行", "warn");
 						return false;
@@ -727,9 +721,9 @@ namespace AutoFillApp
 				FormInfo.finish_count = 0;
 				FormInfo.run_no_data = true;
 				list_step = new List<string>();
-				foreach (string item6 in listBox1.Items)
+				foreach (string item in listBox1.Items)
 				{
-					list_step.Add(item6);
+					list_step.Add(item);
 				}
 			}
 			thread1 = new Thread(execute_by_step_thread);
@@ -786,9 +780,9 @@ namespace AutoFillApp
 					toolStripStatusLabel2.Text = "当前第" + (dataGridView1.CurrentRow.Index + 1).ToString() + "行";
 				}
 			}
-			catch (NullReferenceException e2)
+			catch (NullReferenceException ex)
 			{
-				Logger.Instance.WriteException(e2);
+				Logger.Instance.WriteException(ex);
 			}
 		}
 
