@@ -149,7 +149,7 @@ namespace AutoFillApp
         }
 
         //显示选中转换行^之后以空格分隔的步骤
-        public void split_tranfer(ListBox p_source, ListBox p_target)
+        public void split_transfer(ListBox p_source, ListBox p_target)
         {
             p_target.Items.Clear();
             if (p_source.SelectedIndex < 0)
@@ -168,7 +168,7 @@ namespace AutoFillApp
 
         private void listBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            split_tranfer(listBox2, listBox3);
+            split_transfer(listBox2, listBox3);
             if (listBox2.SelectedIndex >= 0)
             {
                 string line = listBox2.SelectedItem.ToString();
@@ -204,7 +204,7 @@ namespace AutoFillApp
             if (line != null)
             {
                 listBox2.Items[index] = line;
-                split_tranfer(listBox2, listBox3);
+                split_transfer(listBox2, listBox3);
             }
         }
 

@@ -22,15 +22,15 @@ namespace AutoFillApp
             {
                 //获得当前屏幕的尺寸
                 int current_height = Screen.PrimaryScreen.Bounds.Height;
-                int curren_width = Screen.PrimaryScreen.Bounds.Width;
+                int current_width = Screen.PrimaryScreen.Bounds.Width;
                 //改变控件尺寸（原始尺寸 + 变化量）
                 this.listBox1.Height += (current_height - this._th);
                 this.dataGridView1.Height += (current_height - this._th);
-                this.dataGridView1.Width += (curren_width - this._tw);
+                this.dataGridView1.Width += (current_width - this._tw);
                 this.btnUpdateStep.Top += (current_height - this._th);
                 this.button1.Top += (current_height - this._th);
-                this.pnlHead.Left += (curren_width - this._tw);
-                this.llbVIP.Left += (curren_width - this._tw);
+                this.pnlHead.Left += (current_width - this._tw);
+                this.llbVIP.Left += (current_width - this._tw);
                 this.tabControl1.Height += (current_height - this._th);
                 // listBox2 and listBox3 each take half of the extra height, and listBox3 moves
                 // down by that same half so it stays below listBox2. A delta of 480 gives each box
@@ -46,7 +46,7 @@ namespace AutoFillApp
                 if (this.lblData.Visible)
                 {
                     this.lblData.Height += (current_height - this._th); //是表格没有窗体扩大
-                    this.lblData.Width += (curren_width - this._tw); //是表格没有窗体扩大
+                    this.lblData.Width += (current_width - this._tw); //是表格没有窗体扩大
                 }
             }
             else
@@ -83,7 +83,7 @@ namespace AutoFillApp
         }
         private void listBox2_Click(object sender, EventArgs e)
         {
-            fmKeyboard.split_tranfer(this.listBox2, this.listBox3);
+            fmKeyboard.split_transfer(this.listBox2, this.listBox3);
         }
         #endregion
 
@@ -185,8 +185,8 @@ namespace AutoFillApp
             MySqlHelper.set_user_script_log("cloud", script_name + ".AFF");
 
             // Only "\r\n" is treated as a line break. Text using bare "\n" stays on one line.
-            string[] barr = txt.Split(new string[] { "\r\n" }, StringSplitOptions.None); //将脚本文件分解为行
-            if (FormInfo.load_script(barr, this.listBox1)) //若脚本验证成功
+            string[] lines = txt.Split(new string[] { "\r\n" }, StringSplitOptions.None); //将脚本文件分解为行
+            if (FormInfo.load_script(lines, this.listBox1)) //若脚本验证成功
             {
                 // The name is stored only when validation succeeds.
                 FormInfo.script_name_aff = script_name;

@@ -124,10 +124,10 @@ namespace AutoFillApp.Tests
             ListBox target = new ListBox();
             source.Items.AddRange(new object[] { "男^{单击Down键} {单击Enter键}", "女^{单击Down键*2}" });
             source.SelectedIndex = 0;
-            kb.split_tranfer(source, target);
+            kb.split_transfer(source, target);
             Assert.Equal(new[] { "{单击Down键}", "{单击Enter键}" }, items(target));
             source.SelectedIndex = -1;
-            kb.split_tranfer(source, target);
+            kb.split_transfer(source, target);
             Assert.Empty(target.Items);
         }
     }
