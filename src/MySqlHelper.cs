@@ -258,18 +258,17 @@ namespace AutoFillApp
                 @"SELECT a.account,a.name,a.phone,a.email,a.is_vip,a.is_logged,a.vip_type,a.recharge_times,
                DATE_FORMAT(a.due_date,'%Y-%m-%d %H:%i') due_date,finish_count,vip_class,user_num FROM af_admin_v a WHERE a.id = {0}",
                 p_admin_id);
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql);
+            DataSet ds = mysql_select(sql);
             FormInfo.user_info.admin_id = p_admin_id;
             FormInfo.user_info.login_id = p_login_id;
             FormInfo.user_info.account = Convert.ToString(ds.Tables[0].Rows[0]["account"]);
             FormInfo.user_info.name = Convert.ToString(ds.Tables[0].Rows[0]["name"]);
             FormInfo.user_info.phone = Convert.ToString(ds.Tables[0].Rows[0]["phone"]);
             FormInfo.user_info.email = Convert.ToString(ds.Tables[0].Rows[0]["email"]);
-            FormInfo.user_info.is_vip = Convert.ToString(ds.Tables[0].Rows[0]["is_vip"]) == "Y" ? true : false;
+            FormInfo.user_info.is_vip = Convert.ToString(ds.Tables[0].Rows[0]["is_vip"]) == "Y";
             FormInfo.user_info.vip_type = Convert.ToString(ds.Tables[0].Rows[0]["vip_type"]);
             FormInfo.user_info.due_date = Convert.ToString(ds.Tables[0].Rows[0]["due_date"]);
-            FormInfo.user_info.is_logged = Convert.ToString(ds.Tables[0].Rows[0]["is_logged"]) == "Y" ? true : false;
+            FormInfo.user_info.is_logged = Convert.ToString(ds.Tables[0].Rows[0]["is_logged"]) == "Y";
             FormInfo.user_info.finish_count = Convert.ToInt32(ds.Tables[0].Rows[0]["finish_count"]);
             FormInfo.user_info.recharge_times = Convert.ToInt32(ds.Tables[0].Rows[0]["recharge_times"]);
             FormInfo.user_info.vip_class = Convert.ToString(ds.Tables[0].Rows[0]["vip_class"]);
@@ -278,7 +277,7 @@ namespace AutoFillApp
             //更新登录时间和次数
             sql = "UPDATE af_admin SET login_time=UNIX_TIMESTAMP(),login_count=IFNULL(login_count,0)+1,sys_version=@para2 WHERE id=@para1";
             MySqlParameter[] par = new MySqlParameter[] { new MySqlParameter("@para1", p_admin_id), new MySqlParameter("@para2", FormInfo.VERSION) };
-            Convert.ToInt32(mysql_execute(sql, par));
+            mysql_execute(sql, par);
         }
 
         /// <summary>
@@ -414,9 +413,8 @@ namespace AutoFillApp
                 return false;
             }
             string sql = "SELECT is_vip,vip_type,due_date,vip_class,user_num FROM af_admin_v WHERE id=" + FormInfo.user_info.admin_id;
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql);
-            bool is_vip = Convert.ToString(ds.Tables[0].Rows[0]["is_vip"]) == "Y" ? true : false;
+            DataSet ds = mysql_select(sql);
+            bool is_vip = Convert.ToString(ds.Tables[0].Rows[0]["is_vip"]) == "Y";
             string due_date = Convert.ToString(ds.Tables[0].Rows[0]["due_date"]);
             string vip_class = Convert.ToString(ds.Tables[0].Rows[0]["vip_class"]);
             int user_num = Convert.ToInt32(ds.Tables[0].Rows[0]["user_num"]);
@@ -478,7 +476,7 @@ namespace AutoFillApp
             }
             string sql = "UPDATE af_admin_login SET alive_time=UNIX_TIMESTAMP() WHERE id=@para1";
             MySqlParameter[] par = new MySqlParameter[] { new MySqlParameter("@para1", p_login_id) };
-            Convert.ToInt32(mysql_execute(sql, par));
+            mysql_execute(sql, par);
             sql = "select count(*) from af_admin_login WHERE id=@para1";
             par = new MySqlParameter[] { new MySqlParameter("@para1", p_login_id) };
             return Convert.ToInt32(mysql_executescalar(sql, par)) != 0;
@@ -495,7 +493,7 @@ namespace AutoFillApp
             }
             string sql = "UPDATE af_admin SET finish_count=IFNULL(finish_count,0)+@para2 WHERE id=@para1";
             MySqlParameter[] par = new MySqlParameter[] { new MySqlParameter("@para1", p_admin_id), new MySqlParameter("@para2", p_finish_count) };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -541,7 +539,7 @@ namespace AutoFillApp
             }
             string sql = "INSERT INTO af_suggestion(content,admin_id,create_time,create_by) VALUES(@para1,@para2,UNIX_TIMESTAMP(),'admin')";
             MySqlParameter[] par = new MySqlParameter[] { new MySqlParameter("@para1", p_content), new MySqlParameter("@para2", FormInfo.user_info.admin_id) };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -644,7 +642,7 @@ namespace AutoFillApp
                 new MySqlParameter("@para1", bug_type.Trim()), 
                 new MySqlParameter("@para2", bug_desc), 
                 new MySqlParameter("@para3", FormInfo.user_info.admin_id) };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -661,7 +659,7 @@ namespace AutoFillApp
                 new MySqlParameter("@para1", p_type), 
                 new MySqlParameter("@para2", p_log_desc), 
                 new MySqlParameter("@para3", FormInfo.user_info.admin_id) };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -674,12 +672,11 @@ namespace AutoFillApp
                 return;
             }
             string sql = "SELECT * FROM af_email_sender_v WHERE sender=@para1";
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql, new MySqlParameter("@para1", p_sender));
+            DataSet ds = mysql_select(sql, new MySqlParameter("@para1", p_sender));
             FormInfo.email_sender.server_type = Convert.ToString(ds.Tables[0].Rows[0]["server_type"]);
             FormInfo.email_sender.server_name = Convert.ToString(ds.Tables[0].Rows[0]["server_name"]);
             FormInfo.email_sender.port = Convert.ToInt32(ds.Tables[0].Rows[0]["port"]);
-            FormInfo.email_sender.is_ssl = Convert.ToString(ds.Tables[0].Rows[0]["is_ssl"]) == "Y" ? true : false;
+            FormInfo.email_sender.is_ssl = Convert.ToString(ds.Tables[0].Rows[0]["is_ssl"]) == "Y";
             FormInfo.email_sender.sender = p_sender;
             FormInfo.email_sender.name = Convert.ToString(ds.Tables[0].Rows[0]["name"]);
             FormInfo.email_sender.auth_code = Convert.ToString(ds.Tables[0].Rows[0]["auth_code"]);
@@ -700,7 +697,7 @@ namespace AutoFillApp
                 new MySqlParameter("@para1", p_name),
                 new MySqlParameter("@para2", FormInfo.user_info.admin_id)
             };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -719,7 +716,7 @@ namespace AutoFillApp
                 new MySqlParameter("@para2", p_script_name),
                 new MySqlParameter("@para3", p_script_content),
                 new MySqlParameter("@para4", FormInfo.user_info.admin_id) };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -756,7 +753,7 @@ namespace AutoFillApp
                 new MySqlParameter("@para3", FormInfo.user_info.admin_id),
                 new MySqlParameter("@para4", p_script_type)
             };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -771,8 +768,7 @@ namespace AutoFillApp
             string sql = "SELECT script_name FROM af_user_script_v WHERE admin_id="
                 + FormInfo.user_info.admin_id
                 + " AND script_type=@para1 ORDER BY update_time DESC";
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql, new MySqlParameter("@para1", p_script_type));
+            DataSet ds = mysql_select(sql, new MySqlParameter("@para1", p_script_type));
             return ds.Tables[0];
         }
 
@@ -809,7 +805,7 @@ namespace AutoFillApp
                 new MySqlParameter("@para2", FormInfo.user_info.admin_id),
                 new MySqlParameter("@para3", p_script_type)
             };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
 
         /// <summary>
@@ -822,8 +818,7 @@ namespace AutoFillApp
                 return null;
             }
             string sql = "SELECT * FROM af_vip_type WHERE status = 'A' ORDER BY seq";
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql);
+            DataSet ds = mysql_select(sql);
             return ds.Tables[0];
         }
 
@@ -917,7 +912,7 @@ namespace AutoFillApp
             }
             string sql = "DELETE FROM af_order WHERE admin_id=@para1 AND status IS NULL";
             MySqlParameter[] par = new MySqlParameter[] { new MySqlParameter("@para1", FormInfo.user_info.admin_id) };
-            return Convert.ToInt32(mysql_execute(sql, par)) != 0;
+            return mysql_execute(sql, par) != 0;
         }
         
         /// <summary>
@@ -930,8 +925,7 @@ namespace AutoFillApp
                 return null;
             }
             string sql = "SELECT net_order_no FROM af_order WHERE status IS NULL AND admin_id=" + FormInfo.user_info.admin_id;
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql);
+            DataSet ds = mysql_select(sql);
             return ds.Tables[0];
         }
 
@@ -993,8 +987,7 @@ namespace AutoFillApp
             }
             string sql = string.Format(@"SELECT * FROM af_user_script_log WHERE admin_id={0} 
                             ORDER BY update_time desc LIMIT 5", FormInfo.user_info.admin_id);
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql);
+            DataSet ds = mysql_select(sql);
             return ds.Tables[0];
         }
 
@@ -1008,8 +1001,7 @@ namespace AutoFillApp
                 return null;
             }
             string sql = "SELECT question,answer FROM af_qna WHERE category ='小技巧'";
-            DataSet ds = new DataSet();
-            ds = mysql_select(sql);
+            DataSet ds = mysql_select(sql);
             return ds.Tables[0];
         }
     }
