@@ -1069,7 +1069,7 @@ namespace AutoFillApp
             long i = 1;
             foreach (byte b in Guid.NewGuid().ToByteArray())
             {
-                i *= ((int)b + 1);
+                i *= (b + 1);
             }
             // The hex text has no fixed width. A negative result prints in two's-complement form,
             // e.g. -1 gives "ffffffffffffffff".
@@ -1119,7 +1119,7 @@ namespace AutoFillApp
                     {
                         // The most significant bit is the leftmost pixel: x = 10 sets byte 1 with
                         // mask 0x20.
-                        line[x / 8] |= (byte)(0x80 >> (int)(x % 8));
+                        line[x / 8] |= (byte)(0x80 >> (x % 8));
                     }
                 }
                 // Copy the data into the bitmap
