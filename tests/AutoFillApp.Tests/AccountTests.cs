@@ -51,7 +51,7 @@ namespace AutoFillApp.Tests
             return Regex.Match(body, @"\d{6}").Value;
         }
 
-        // J1: the account signs in, Main gets the user and its cloud scripts only, and the account is offered at the next start.
+        // The account signs in, Main gets the user and its cloud scripts only, and the account is offered at the next start.
         [Fact]
         public void login_signs_in_and_remembers_the_account()
         {
@@ -74,7 +74,7 @@ namespace AutoFillApp.Tests
             MySqlHelper.clear_user_info();
         }
 
-        // J1: empty fields, wrong password, forbidden account and full login count keep the form open with their message.
+        // Empty fields, wrong password, forbidden account and full login count keep the form open with their message.
         [Fact]
         public void login_refusals_give_their_messages()
         {
@@ -98,7 +98,7 @@ namespace AutoFillApp.Tests
             }
         }
 
-        // J2: the code mailed by the get-code button registers the account; a wrong code and an existing account are refused.
+        // The code mailed by the get-code button registers the account; a wrong code and an existing account are refused.
         [Fact]
         public void register_with_mailed_code()
         {
@@ -120,7 +120,7 @@ namespace AutoFillApp.Tests
             MySqlHelper.clear_user_info();
         }
 
-        // J3: the mailed code lets FindPassword save a new password, which then signs in.
+        // The mailed code lets FindPassword save a new password, which then signs in.
         [Fact]
         public void find_password_saves_new_password()
         {
@@ -137,7 +137,7 @@ namespace AutoFillApp.Tests
             MySqlHelper.clear_user_info();
         }
 
-        // J20: an empty suggestion is refused, a written one is stored.
+        // An empty suggestion is refused, a written one is stored.
         [Fact]
         public void suggestion_is_stored()
         {
@@ -151,7 +151,7 @@ namespace AutoFillApp.Tests
             Assert.Equal(1L, TestDb.scalar("SELECT COUNT(*) FROM af_suggestion WHERE content=@p0", text));
         }
 
-        // J21: the window shows the address read-only and the copy button puts it on the clipboard.
+        // The window shows the address read-only and the copy button puts it on the clipboard.
         [Fact]
         public void link_message_shows_and_copies_the_address()
         {

@@ -8,7 +8,7 @@ namespace AutoFillApp.Tests
 {
     public class ExcelImportTests
     {
-        // J6: an .xlsx with a title row and an .xls without one land in the grid as
+        // An .xlsx with a title row and an .xls without one land in the grid as
         // Main.excel_import puts them there.
         [Theory]
         [InlineData("j6.xlsx", true)]

@@ -32,7 +32,7 @@ namespace AutoFillApp.Tests
             return result;
         }
 
-        // J5: a CSV as csv_export writes it, read the way csv_import reads it
+        // A CSV as csv_export writes it, read the way csv_import reads it
         [Fact]
         public void csv_import_reads_quoted_fields_line_breaks_and_empty_fields()
         {
@@ -78,7 +78,7 @@ namespace AutoFillApp.Tests
             Assert.Equal(new[] { new[] { "姓名", "电话" }, new[] { "张三", "1,2" } }, cells(new CsvStreamReader(path, found)[1, -1, 1, -1]));
         }
 
-        // J2: the auth code mail reaches the SMTP stand-in (needs stubs/start.sh)
+        // The auth code mail reaches the SMTP stand-in (needs stubs/start.sh)
         [Fact]
         public void get_auth_code_proc_mails_the_code()
         {

@@ -197,7 +197,7 @@ namespace AutoFillApp.Tests
             }
         }
 
-        // J9: 打开脚本编辑器 opens the editor on Main's steps; closing it hands the edits back and shows the button again.
+        // 打开脚本编辑器 opens the editor on Main's steps; closing it hands the edits back and shows the button again.
         [Fact]
         public void editor_opened_without_a_dialog_edits_mains_steps_and_gives_the_button_back()
         {
@@ -224,7 +224,7 @@ namespace AutoFillApp.Tests
             }
         }
 
-        // J23: maximize then restore, twice, gives the transfer step list its place back.
+        // Maximize then restore, twice, gives the transfer step list its place back.
         [Fact]
         public void maximize_then_restore_gives_the_lists_their_places_back()
         {

@@ -45,7 +45,7 @@ namespace AutoFillApp.Tests
         [Fact]
         public void window_list_chooses_an_open_window()
         {
-            using var target = new Form { Text = "填单目标J13" };
+            using var target = new Form { Text = "填单目标（选择窗口）" };
             target.Show();
             pump(() => false, 300);
             Assert.Equal(target.Text, choose_window(target.Text));
@@ -176,14 +176,14 @@ class T { static void Main(string[] a) {
         {
             string csv = Path.GetTempFileName(), output = Path.GetTempFileName();
             File.WriteAllText(csv, "张三,13800000001\r\n李四,13800000002\r\n");
-            var target = start_target(output, "填单目标J14", out string[] points);
+            var target = start_target(output, "填单目标（执行）", out string[] points);
             var pointer = Cursor.Position;
             using var main = new_main(new[] { "1.<鼠标左键单击(" + points[0] + ")>", "2.[复制粘贴数据L1]", "3.<鼠标左键双击(" + points[1] + ")>", "4.[复制粘贴数据L2]", "5.{单击Enter键}", "6.|延迟*2|" });
             try
             {
                 call(main, "csv_import", csv, false);
                 field<RadioButton>(main, "rbtn3").Checked = true;
-                choose_window("填单目标J14");
+                choose_window("填单目标（执行）");
                 var mini = main.fmMini;
                 bool mini_seen = false; // delay counted down, clicks traced
                 var texts = execute(main, () => mini_seen = pump(() => mini.Visible && field<Label>(mini, "lblState").Text.StartsWith("延迟倒计时") && field<List<Form>>(mini, "_labels").Count == 2, 15000));
@@ -203,13 +203,13 @@ class T { static void Main(string[] a) {
             }
         }
 
-        // J14: a run started at a selected transfer step begins with the steps that step stands for.
+        // A run started at a selected transfer step begins with the steps that step stands for.
         [Fact]
         public void run_from_a_selected_transfer_step_begins_with_its_steps()
         {
             string csv = Path.GetTempFileName(), output = Path.GetTempFileName();
             File.WriteAllText(csv, "北京\r\n");
-            var target = start_target(output, "填单目标J14转换", out string[] points);
+            var target = start_target(output, "填单目标（转换步骤）", out string[] points);
             var pointer = Cursor.Position;
             using var main = new_main(new[] { "{单击B键}", "[转换数据L1]" });
             try
@@ -217,7 +217,7 @@ class T { static void Main(string[] a) {
                 main.listBox2.Items.Add("北京^<鼠标左键单击(" + points[1] + ")> {单击A键} {单击Enter键}");
                 call(main, "csv_import", csv, false);
                 field<RadioButton>(main, "rbtn3").Checked = true;
-                choose_window("填单目标J14转换");
+                choose_window("填单目标（转换步骤）");
                 main.listBox1.SelectedIndex = 1;
                 Assert.Equal(new[] { "执行完成1行" }, execute(main, () => { }));
                 Assert.Equal(new[] { "|a|0" }, File.ReadAllLines(output));
@@ -235,9 +235,9 @@ class T { static void Main(string[] a) {
             using var main = new_main(new[] { "{单击Tab键}", "|延迟*1|" });
             field<RadioButton>(main, "rbtn4").Checked = true;
             field<NumericUpDown>(main, "nudRunNum").Value = 20;
-            using var target = new Form { Text = "填单目标J15" };
+            using var target = new Form { Text = "填单目标（热键）" };
             target.Show();
-            choose_window("填单目标J15");
+            choose_window("填单目标（热键）");
             string paused = "";
             var texts = execute(main, () =>
             {
