@@ -276,11 +276,11 @@ namespace AutoFillApp
             // A leading step number such as "12." is stripped only when the dot sits at index 1 to
             // 4, so numbers up to four digits are removed. A step whose own text has a dot that
             // early is cut there too.
-            int p_index = p_step.IndexOf('.');
+            int dot_index = p_step.IndexOf('.');
             string step_contain = "";
-            if (p_index>0&&p_index<5)
+            if (dot_index>0&&dot_index<5)
             {
-                step_contain = p_step.Substring(p_index + 1);
+                step_contain = p_step.Substring(dot_index + 1);
             }else
             {
                 step_contain = p_step;
@@ -843,8 +843,8 @@ namespace AutoFillApp
             {
                 Directory.CreateDirectory(fullpath);
             }
-            string p_filePath = fullpath + "Config.ini";
-            FormInfo.WritePrivateProfileString(p_section, p_key, p_value, p_filePath);
+            string file_path = fullpath + "Config.ini";
+            FormInfo.WritePrivateProfileString(p_section, p_key, p_value, file_path);
         }
         //获取配置
         public static string read_user_config(string p_section, string p_key)
@@ -871,8 +871,8 @@ namespace AutoFillApp
             {
                 Directory.CreateDirectory(fullpath);
             }
-            string p_filePath = fullpath + "Config.ini";
-            FormInfo.WritePrivateProfileString(p_section, p_key, p_value, p_filePath);
+            string file_path = fullpath + "Config.ini";
+            FormInfo.WritePrivateProfileString(p_section, p_key, p_value, file_path);
         }
         //获取配置
         public static string read_config(string p_section, string p_key)
@@ -1187,14 +1187,14 @@ namespace AutoFillApp
                 // not one. It is added even if empty, unlike later lines.
                 if (i == 0)//标头
                 {
-                    string p_step = p_lines[0];
+                    string header = p_lines[0];
                     // "screen" must come after position 0, as in "[screen=1366*768]", which parses
                     // to width 1366 and height 768. Int32.Parse throws when the numbers are
                     // malformed.
-                    if (p_step.IndexOf("screen") > 0)
+                    if (header.IndexOf("screen") > 0)
                     { //bak 设置 [screen=1366*768]
-                        int resolution_width = Int32.Parse(p_step.Substring(p_step.IndexOf("=") + 1, p_step.IndexOf("*") - p_step.IndexOf("=") - 1));
-                        int resolution_height = Int32.Parse(p_step.Substring(p_step.IndexOf("*") + 1, p_step.IndexOf("]") - p_step.IndexOf("*") - 1));
+                        int resolution_width = Int32.Parse(header.Substring(header.IndexOf("=") + 1, header.IndexOf("*") - header.IndexOf("=") - 1));
+                        int resolution_height = Int32.Parse(header.Substring(header.IndexOf("*") + 1, header.IndexOf("]") - header.IndexOf("*") - 1));
                         int curr_height = Screen.PrimaryScreen.Bounds.Height;
                         int curr_width = Screen.PrimaryScreen.Bounds.Width;
                         string str = "当前分辨率【" + curr_width.ToString() + "*" + curr_height.ToString() + "】与脚本分辨率" + p_lines[0] + "不符，是否继续加载？";
