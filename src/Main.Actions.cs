@@ -171,7 +171,7 @@ namespace AutoFillApp
 			try
 			{
 				string str = "";
-				string rowValue2 = "";
+				string row_text = "";
 				if (dataGridView1.RowCount <= 0)
 				{
 					return;
@@ -192,10 +192,10 @@ namespace AutoFillApp
 				StreamWriter file2 = new StreamWriter(stream, Encoding.GetEncoding("utf-8"));
 				for (int j = 0; j < dataGridView1.ColumnCount; j++)
 				{
-					rowValue2 = rowValue2 + "\"" + dataGridView1.Columns[j].Name + "\",";
+					row_text = row_text + "\"" + dataGridView1.Columns[j].Name + "\",";
 				}
 				// This drops the trailing comma. Example: "\"A\",\"B\"," becomes "\"A\",\"B\"".
-				str = rowValue2.Substring(0, rowValue2.Length - 1);
+				str = row_text.Substring(0, row_text.Length - 1);
 				file2.WriteLine(str);
 				toolStripProgressBar1.Visible = true;
 				toolStripProgressBar1.Value = 0;
@@ -204,21 +204,21 @@ namespace AutoFillApp
 				toolStripProgressBar1.Minimum = 0;
 				for (int i = 0; i < dataGridView1.RowCount; i++)
 				{
-					rowValue2 = "";
+					row_text = "";
 					for (int k = 0; k < dataGridView1.ColumnCount; k++)
 					{
 						str = Convert.ToString(dataGridView1.Rows[i].Cells[k].Value);
 						if (string.IsNullOrWhiteSpace(str))
 						{
 							// Blank or whitespace-only cells become an unquoted empty field.
-							rowValue2 += ",";
+							row_text += ",";
 						}
 						else
 						{
-							rowValue2 = rowValue2 + "\"" + str.Replace("\"", "\"\"") + "\",";
+							row_text = row_text + "\"" + str.Replace("\"", "\"\"") + "\",";
 						}
 					}
-					str = rowValue2.Substring(0, rowValue2.Length - 1);
+					str = row_text.Substring(0, row_text.Length - 1);
 					file2.WriteLine(str);
 					toolStripProgressBar1.Value++;
 				}
@@ -241,7 +241,7 @@ namespace AutoFillApp
 			try
 			{
 				string str = "";
-				string rowValue2 = "";
+				string row_text = "";
 				if (dataGridView1.RowCount > 0)
 				{
 					// The format matches csv_export: quoted header names, quoted values, and blank
@@ -250,26 +250,26 @@ namespace AutoFillApp
 					{
 						for (int k = 0; k < dataGridView1.ColumnCount; k++)
 						{
-							rowValue2 = rowValue2 + "\"" + dataGridView1.Columns[k].Name + "\",";
+							row_text = row_text + "\"" + dataGridView1.Columns[k].Name + "\",";
 						}
-						str = rowValue2.Substring(0, rowValue2.Length - 1);
+						str = row_text.Substring(0, row_text.Length - 1);
 						file2.WriteLine(str);
 						for (int j = 0; j < dataGridView1.RowCount; j++)
 						{
-							rowValue2 = "";
+							row_text = "";
 							for (int l = 0; l < dataGridView1.ColumnCount; l++)
 							{
 								str = Convert.ToString(dataGridView1.Rows[j].Cells[l].Value);
 								if (string.IsNullOrWhiteSpace(str))
 								{
-									rowValue2 += ",";
+									row_text += ",";
 								}
 								else
 								{
-									rowValue2 = rowValue2 + "\"" + str.Replace("\"", "\"\"") + "\",";
+									row_text = row_text + "\"" + str.Replace("\"", "\"\"") + "\",";
 								}
 							}
-							str = rowValue2.Substring(0, rowValue2.Length - 1);
+							str = row_text.Substring(0, row_text.Length - 1);
 							file2.WriteLine(str);
 						}
 					}
