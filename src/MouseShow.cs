@@ -70,7 +70,6 @@ namespace AutoFillApp
             lbl.BackColor = color;
 
             listLabel = new List<Label>();
-            int index = 1;
             foreach (string item in _listbox.Items)
             {
                 string[] step = FormInfo.analyse_step(item);
@@ -116,8 +115,6 @@ namespace AutoFillApp
                     int y1 = Convert.ToInt32(p1.Substring(p1.IndexOf(",") + 1));
                     int x2 = Convert.ToInt32(p2.Substring(0, p2.IndexOf(",")));
                     int y2 = Convert.ToInt32(p2.Substring(p2.IndexOf(",") + 1));
-                    int w = Math.Abs(x1 - x2);
-                    int h = Math.Abs(y1 - y2);
                     // The label sits 1 pixel inside the top-left corner of the rectangle drawn in
                     // Paint. For corners (110,70) and (10,20) it goes at (11,21) and the rectangle
                     // is 100x50 at (10,20).
@@ -169,7 +166,6 @@ namespace AutoFillApp
                     this.Controls.Add(lbl2);
                     listLabel.Add(lbl2);
                 }
-                index += 1;
             }
         }
 
