@@ -726,11 +726,11 @@ namespace AutoFillApp
 					list_step.Add(item);
 				}
 			}
-			thread1 = new Thread(execute_by_step_thread);
+			run_thread = new Thread(execute_by_step_thread);
 			// Apartment state must be set before Start; it cannot be changed once the thread is
 			// running.
-			thread1.SetApartmentState(ApartmentState.STA);
-			thread1.Start();
+			run_thread.SetApartmentState(ApartmentState.STA);
+			run_thread.Start();
 			return true;
 		}
 

@@ -13,7 +13,7 @@ namespace AutoFillApp
         private DataTable datatable = new DataTable();
         private List<string> list_step;
         private List<string> list_transfer;
-        private Thread thread1;
+        private Thread run_thread;
         private bool _exists_transfer;
         private int _current_finish_count;
         private bool _is_show_click;

@@ -127,7 +127,7 @@ namespace AutoFillApp.Tests
                 fill(main, new[] { "[转换数据L1]" }, 1);
                 field<RadioButton>(main, "rbtn3").Checked = true;
                 Assert.Equal(new[] { "有转换数据行，请先加载转换脚本" }, execute(main));
-                Assert.Null(field<System.Threading.Thread>(main, "thread1"));
+                Assert.Null(field<System.Threading.Thread>(main, "run_thread"));
             }
             finally
             {

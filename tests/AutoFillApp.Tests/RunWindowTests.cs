@@ -166,7 +166,7 @@ class T { static void Main(string[] a) {
             {
                 call(p_main, "btnExcute_Click", p_main, EventArgs.Empty);
                 p_during();
-                pump(() => !field<Thread>(p_main, "thread1").IsAlive, 60000);
+                pump(() => !field<Thread>(p_main, "run_thread").IsAlive, 60000);
             });
             return texts;
         }
