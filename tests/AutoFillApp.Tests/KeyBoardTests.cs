@@ -117,7 +117,7 @@ namespace AutoFillApp.Tests
         }
 
         [Fact]
-        public void split_tranfer_lists_the_steps_after_the_caret_of_the_selected_line()
+        public void split_transfer_lists_the_steps_after_the_caret_of_the_selected_line()
         {
             KeyBoard kb = new_editor(out _);
             ListBox source = new ListBox();
